@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class DeskLampLight : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

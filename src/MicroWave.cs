@@ -1,0 +1,67 @@
+using UnityEngine;
+using System.Collections;
+
+public class MicroWave : MonoBehaviour 
+{
+	public Transform lightImg;
+
+	public bool isOn;
+	public MicrowaveDoor microWaveDoor;
+	public MicroWaveButton microButton;
+	public Transform holder;
+
+	/// <summary>
+	/// Cooking starts only while the door is closed. Pressing again during the 2 second cycle
+	/// starts an overlapping cycle.
+	/// </summary>
+	public void DoMicrowave()
+	{
+		if(!microWaveDoor.isOpen)
+		StartCoroutine(DoMicrowaveCo());
+	}
+
+	/// <summary>
+	/// Only PantryFood children of the holder are affected. Food that already has ParticleCook gets
+	/// SetCooling, and the rest get a new smoke particle.
+	/// </summary>
+	public void DoCook()
+	{
+		if(holder.transform.childCount != 0)
+		{
+			for (int i = 0 ; i<holder.childCount; i++)
+			{
+				if(holder.GetChild(i).transform.GetComponent<PantryFood>() != null)
+				{
+					if(holder.transform.GetChild(i).GetComponent<ParticleCook>() == null )
+					{
+						JungangJojulja._Instance.m_Particles.CreateLocalParticle(ParticleJongryu.CookSmoke,holder.transform.GetChild(i), false);
+					}else{
+						holder.transform.GetChild(i).GetComponent<ParticleCook>().SetCooling();
+					}
+				}
+			}
+		}
+	}
+
+
+
+
+
+	/// <summary>
+	/// The order matters here: the food is cooked before the door opens at the end of the cycle.
+	/// </summary>
+	IEnumerator DoMicrowaveCo()
+	{
+		microButton.btnImg.gameObject.SetActive(true);
+		lightImg.gameObject.SetActive(true);
+		isOn = true;
+		JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.MicrowaveIng);
+		yield return new WaitForSeconds(2);
+		lightImg.gameObject.SetActive(false);
+		isOn = false;
+		microButton.btnImg.gameObject.SetActive(false);
+		DoCook();
+		microWaveDoor.DoOpen();
+		yield return null;
+	}
+}

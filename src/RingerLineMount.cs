@@ -1,0 +1,41 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// A dragged drip line that attaches to a RingerPack it is released near.
+/// </summary>
+public class RingerLineMount : ArmsUpMount
+{
+	private RingerPack curRingerPack;
+
+	public override void ActionStay(Vector3 mousePosition)
+	{
+		base.ActionStay(mousePosition);
+		Ray ray = new Ray(base.transform.position, new Vector3(0f, 0f, -1f));
+		// With zero direction this behaves as an overlap test of radius 1. If several packs are
+		// hit, the last one found wins.
+		RaycastHit2D[] array = Physics2D.CircleCastAll(base.transform.position, 1f, Vector2.zero, 20f);
+		for (int i = 0; i < array.Length; i++)
+		{
+			if (array[i].collider.transform.GetComponent<RingerPack>() != null)
+			{
+				this.curRingerPack = array[i].collider.transform.GetComponent<RingerPack>();
+			}
+		}
+	}
+
+	public override void ActionUp(Vector3 mousePosition)
+	{
+		base.ActionUp(mousePosition);
+		// curRingerPack is never cleared once set. Releasing after moving away from the pack still
+		// attaches the line to the last pack touched.
+		if (this.curRingerPack != null)
+		{
+			JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.RingerPacKLine);
+			this.curRingerPack.ringerLine.gameObject.SetActive(true);
+			this.curRingerPack.ringerLineB.gameObject.SetActive(false);
+			// The dragged line is consumed, since a visible line on the pack takes its place.
+			UnityEngine.Object.Destroy(base.gameObject);
+		}
+	}
+}

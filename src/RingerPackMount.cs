@@ -1,0 +1,39 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// A dragged colour bag that tints the RingerPack it is released near, then disappears.
+/// </summary>
+public class RingerPackMount : ArmsUpMount
+{
+	public Color tgColor;
+
+	private RingerPack curRingerPack;
+
+	public override void ActionStay(Vector3 mousePosition)
+	{
+		base.ActionStay(mousePosition);
+		Ray ray = new Ray(base.transform.position, new Vector3(0f, 0f, -1f));
+		// Overlap of radius 1. The last pack hit is remembered and kept even after moving away
+		// from it.
+		RaycastHit2D[] array = Physics2D.CircleCastAll(base.transform.position, 1f, Vector2.zero, 20f);
+		for (int i = 0; i < array.Length; i++)
+		{
+			if (array[i].collider.transform.GetComponent<RingerPack>() != null)
+			{
+				this.curRingerPack = array[i].collider.transform.GetComponent<RingerPack>();
+			}
+		}
+	}
+
+	public override void ActionUp(Vector3 mousePosition)
+	{
+		base.ActionUp(mousePosition);
+		if (this.curRingerPack != null)
+		{
+			JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.RingerPack);
+			this.curRingerPack.ChangeColor(this.tgColor);
+			UnityEngine.Object.Destroy(base.gameObject);
+		}
+	}
+}

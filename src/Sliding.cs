@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class Sliding : BaneungMulchae
+{
+    public GameObject SlidingPrefab;
+
+    public Transform slidingStartHolder;
+
+    public Pool Pool;
+
+    /// <summary>
+    /// Spawns a fresh holder at the start holder and links it back here so that FinishAnim can
+    /// spawn the next one.
+    /// </summary>
+    public void GenerateSlidingHolder()
+    {
+        GameObject temp = Instantiate(SlidingPrefab, slidingStartHolder) as GameObject;
+        temp.transform.localPosition = Vector3.zero;
+        temp.GetComponent<SlidingSnapper>().sliding = this;
+    }
+}

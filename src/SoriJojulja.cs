@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class SoriJojulja : MainComponent 
+{
+    public List<Transform> m_Instruments = new List<Transform>();
+    public int m_InstrumentCount;
+    AudioSource m_Source;
+
+    public AudioClip[] m_Sounds;
+
+    public GameObject m_AudioShot;
+
+    public override void Init()
+    {
+        base.Init();
+        m_Source = GetComponent<AudioSource>();
+    }
+
+    /// <summary>
+    /// None plays nothing; other values index m_Sounds by enum value, so the array order must
+    /// follow SoriJongryu.
+    /// </summary>
+    public void PlayOneShot(SoriJongryu type)
+    {
+        if (type == SoriJongryu.None)
+            return;
+
+        m_Source.PlayOneShot(m_Sounds[(int)type]);
+    }
+    public void PlayOneShot(AudioClip clip)
+    {
+        m_Source.PlayOneShot(clip);
+    }
+    public void PlayOneShot(SoriJongryu type, float delay)
+	{
+	}
+
+    /// <summary>
+    /// AudioShot의 참조값을 리턴합니다
+    /// </summary>
+    public GameObject CreateAudioShot(SoriJongryu type)
+    {
+        // Uses a separate object per sound so the caller can keep a reference to it; the object is
+        // destroyed once the clip length has elapsed.
+        GameObject temp = Instantiate(m_AudioShot, transform) as GameObject;
+        temp.GetComponent<AudioSource>().clip = m_Sounds[(int)type];
+        temp.GetComponent<AudioSource>().Play();
+        Destroy(temp, m_Sounds[(int)type].length);
+        return temp;
+    }
+
+    public GameObject CreateAudioShot(AudioClip clip)
+    {
+        // A null clip creates nothing and returns null.
+        if (clip == null)
+        {
+            return null;
+        }
+
+        GameObject temp = Instantiate(m_AudioShot, transform) as GameObject;
+        temp.GetComponent<AudioSource>().clip = clip;
+        temp.GetComponent<AudioSource>().Play();
+        Destroy(temp, clip.length);
+        return temp;
+    }
+}
