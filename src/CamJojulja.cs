@@ -1,7 +1,5 @@
 using UnityEngine;
-using Weldadex;
 using System.Collections.Generic;
-using ftw;
 
 /// <summary>
 /// 카메라 관련 스크립트

@@ -1,4 +1,3 @@
-using Weldadex;
 using System.Collections.Generic;
 using UnityEngine;
 

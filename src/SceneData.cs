@@ -58,9 +58,9 @@ public class SceneData : MonoBehaviour
 		JungangJojulja._Instance.m_Camera.m_MaxX = this.m_FloorRects.x + this.m_FloorRects.width;
 		JungangJojulja._Instance.Bgm.ChangeBg(this.audioClip, this.audioVolume);
 		this.bgGrp.gameObject.SetActive(true);
-		// When changing scenes, only the elevator door is linked, and the camera switch is left to
-		// that path. Otherwise the camera switches immediately.
-		if (JungangJojulja._Instance.sceneJojulja.curSceneLoadType == SceneJojulja.SceneLoadType.CHANGE_SCENE)
+		// Reached by elevator, only the elevator door is linked, and the camera move is left to
+		// CamJojulja.ChangeFloor. Otherwise the camera switches immediately.
+		if (JungangJojulja._Instance.sceneJojulja.curSceneLoadType == SceneJojulja.SceneLoadType.LoadFromElevator)
 		{
 			JungangJojulja._Instance.Elevator.curElevatorDoor = this.elevaTor;
 		}

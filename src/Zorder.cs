@@ -4,15 +4,6 @@ using UnityEngine;
 public class Zorder : MainComponent
 {
 
-    public enum ZLayer
-    {
-        Floor,
-        Rack,
-        Holder,
-        Player,
-        Egg
-    }
-
     public CamJojulja m_CameraControll;
 
     public override void Init()
@@ -32,7 +23,7 @@ public class Zorder : MainComponent
 
         offset = new Vector2(1 - offset.x, 1 - offset.y);
 
-        // At the rect centre on Player this gives -2 - 5 - 15 = -22. Position spans 14 units while
+        // At the rect centre on Selected this gives -2 - 5 - 5 = -12. Position spans 14 units while
         // layers step by 5, so position can outweigh layer.
         float zOrder = (float)(offset.x * (-4d) + offset.y * (-10d)) - ((int)layer) * 5;
         return new Vector3(v.x, v.y, zOrder);

@@ -1,0 +1,9 @@
+public enum DiseasesTypes
+{
+    Healthy,
+    Cold,
+    VirusA,
+    VirusB,
+    VirusD,
+    Bandage
+}

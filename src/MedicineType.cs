@@ -1,0 +1,8 @@
+public enum MedicineType
+{
+    Box,
+    BottleA,
+    BandageB,
+    Dieasy,
+    HealingPortion
+}

@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one world: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Drives the built scene like a player: the pointer at world points, frames of 1/60 s.
+/// </summary>
+public static class Play
+{
+    public static readonly List<string> Sounds = new List<string>();
+    public static readonly List<string> Logs = new List<string>();
+
+    static Play()
+    {
+        AudioSource.played += (source, clip) => Sounds.Add(clip.name);
+        Debug.logged += Logs.Add;
+    }
+
+    /// <summary>
+    /// The main scene, started (its first frames run).
+    /// </summary>
+    public static JungangJojulja Start()
+    {
+        Sounds.Clear();
+        Logs.Clear();
+        JungangJojulja jj = SceneBuilder.Build();
+        Engine.Step(Program.FrameTime);
+        return jj;
+    }
+
+    public static GameObject Find(string name)
+    {
+        return SceneBuilder.Find(name);
+    }
+
+    public static Vector3 Screen(Vector3 world)
+    {
+        return Camera.main.WorldToScreenPoint(world);
+    }
+
+    public static void Press(Vector3 world) { Pointer(world, true); }
+
+    public static void Move(Vector3 world) { Pointer(world, true); }
+
+    public static void Release(Vector3 world) { Pointer(world, false); }
+
+    /// <summary>
+    /// Press on from, move there in a few frames, release.
+    /// </summary>
+    public static void Drag(Vector3 from, Vector3 to, int steps = 5)
+    {
+        Press(from);
+        for (int i = 1; i <= steps; i++)
+            Move(Vector3.Lerp(from, to, (float)i / steps));
+        Release(to);
+    }
+
+    static void Pointer(Vector3 world, bool button)
+    {
+        Input.SetMouse(Screen(world), button);
+        Engine.Step(Program.FrameTime);
+    }
+
+    public static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+            Engine.Step(Program.FrameTime);
+    }
+
+    public static void Wait(float seconds)
+    {
+        Program.Wait(seconds);
+    }
+}
