@@ -16,6 +16,8 @@ public static class SceneBuilder
     public static JungangJojulja Build()
     {
         Engine.Reset();
+        // The same run every time: a character falls ill 2 s in (BodyData's rolls).
+        UnityEngine.Random.InitState(0);
         Roots.Clear();
         foreach (string name in Enum.GetNames(typeof(SceneList)))
         {
@@ -56,8 +58,10 @@ public static class SceneBuilder
         for (int i = 0; i < particleNames.Length; i++)
         {
             GameObject p = Child(prefabs, particleNames[i]);
-            ParticleCook cook = p.AddComponent<ParticleCook>();
-            cook.ptc = p.AddComponent<ParticleSystem>();
+            ParticleSystem system = p.AddComponent<ParticleSystem>();
+            // Only the cooking steam is made under a parent (Particles.CreateLocalParticle).
+            if (i == (int)ParticleJongryu.CookSmoke)
+                p.AddComponent<ParticleCook>().ptc = system;
             jj.m_Particles.m_Particles[i] = p;
         }
 
@@ -104,6 +108,16 @@ public static class SceneBuilder
         jj.SecretUI = Child(main, "SecretUI");
         jj.SecretUI.SetActive(false);
 
+        // What BodyData puts on a character, and the Thermometer's readout (bar, then label).
+        BGHelper bandages = Child(main, "BGHelper").AddComponent<BGHelper>();
+        bandages.BandageHand = Child(prefabs, "BandageHand");
+        bandages.BandageFoot = Child(prefabs, "BandageFoot");
+        bandages.BandageHead = Child(prefabs, "BandageHead");
+        bandages.BandageEye = Child(prefabs, "BandageEye");
+        GameObject thermometerUI = Child(prefabs, "ThermometerUI");
+        Child(thermometerUI, "Bar");
+        Child(thermometerUI, "Label").AddComponent<TextMesh>();
+
         prefabs.SetActive(false);
         main.SetActive(true);
         return jj;
@@ -137,6 +151,8 @@ public static class SceneBuilder
             Item<JungryuckMulchae>(level, "Cup", new Vector3(-10.5f, y + 1.45f, 0));
             Item<JungryuckMulchae>(level, "Apple", new Vector3(-9, y + 1.45f, 0));
             Item<JungryuckMulchae>(level, "Ball", new Vector3(-4, y - 1, 0));
+            BuildToys(level, y);
+            BuildCharacterThings(level, BuildCharacter(level, "Kid", new Vector3(-7, y - 1, 0)), y);
         }
 
         GameObject sign = Child(level, "NextSign", new Vector3(17, y, 0));
@@ -150,6 +166,27 @@ public static class SceneBuilder
     }
 
     /// <summary>
+    /// Things that slide on after a fling: a rollerboard and a wheelchair on the floor, a trail toy
+    /// on its track above them.
+    /// </summary>
+    static void BuildToys(GameObject level, float y)
+    {
+        Item<RollerBoard>(level, "RollerBoard", new Vector3(-15, y - 1.5f, 0)).IsCanSlide = true;
+
+        WheelChair chair = Item<WheelChair>(level, "WheelChair", new Vector3(-18, y - 1, 0));
+        chair.IsCanSlide = true;
+        chair.anim = chair.gameObject.AddComponent<Animation>();
+        foreach (string clip in new[] { "WheelchairDragging", "WheelchairIdle" })
+            chair.anim.AddClip(new AnimationClip { name = clip, length = 0.5f }, clip);
+
+        TrailToy train = Item<TrailToy>(level, "TrailToy", new Vector3(-6, y + 4, 0));
+        train.IsCanSlide = true;
+        train.m_UseGravity = false;
+        train.minX = -7;
+        train.maxX = -2;
+    }
+
+    /// <summary>
     /// A draggable thing standing on its bottom point, 0.5 below its centre.
     /// </summary>
     public static T Item<T>(GameObject parent, string name, Vector3 position) where T : Component
@@ -158,6 +195,145 @@ public static class SceneBuilder
         go.AddComponent<BoxCollider2D>();
         go.AddComponent<ObjectBottom>().m_Center = new Vector3(0, -0.5f, 0);
         return go.AddComponent<T>();
+    }
+
+    /// <summary>
+    /// A character standing on its feet at position, 3 tall: head (tinted when ill) with the face and
+    /// the mouth, arms "RightArm2"/"LeftArm2" ending in the hand triggers, legs "RightLeg2"/"LeftLeg2"
+    /// ending in the foot triggers, and the body trigger. Hands lie beside the body, feet and mouth on it,
+    /// just behind the body's collider so that a press there takes the character.
+    /// </summary>
+    public static Juingong BuildCharacter(GameObject level, string name, Vector3 position)
+    {
+        GameObject go = Child(level, name, position);
+        BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+        box.size = new Vector2(1.6f, 3);
+        box.offset = new Vector2(0, 1.5f);
+        go.AddComponent<ObjectBottom>();
+        go.AddComponent<Snapper>();
+        Juingong juingong = go.AddComponent<Juingong>();
+        go.AddComponent<AudioSource>();
+        go.AddComponent<Animator>();
+        juingong.m_Voices = new AudioClip[Enum.GetNames(typeof(CharacterFacialExpressions.ExpressionType)).Length];
+        juingong.m_Voices[(int)CharacterFacialExpressions.ExpressionType.Smile] = new AudioClip(name + "Laugh", 0.5f);
+        juingong.m_Voices[(int)CharacterFacialExpressions.ExpressionType.Mad] = new AudioClip(name + "No", 0.5f);
+        juingong.m_Voices[(int)CharacterFacialExpressions.ExpressionType.Frown] = new AudioClip(name + "Cry", 0.5f);
+
+        GameObject head = Child(go, "Head", new Vector3(0, 2.3f, 0.1f));
+        head.AddComponent<SpriteRenderer>();
+        BodyData body = go.AddComponent<BodyData>();
+        body.chead = head.transform;
+        GameObject face = Child(head, "Face", new Vector3(0, 0, -0.1f));
+        face.AddComponent<SpriteRenderer>();
+        juingong.m_Face = face.AddComponent<CharacterFacialExpressions>();
+        juingong.m_Face.m_Sprites = new Sprite[juingong.m_Voices.Length];
+        for (int i = 0; i < juingong.m_Face.m_Sprites.Length; i++)
+            juingong.m_Face.m_Sprites[i] = new Sprite { name = ((CharacterFacialExpressions.ExpressionType)i).ToString() };
+
+        GameObject mouth = Trigger(Child(head, "Mouth", new Vector3(0, -0.6f, 0)), new Vector2(0.6f, 0.4f));
+        mouth.AddComponent<MouthOpen>().m_Character = juingong;
+        juingong.m_BodyTrigger = Child(go, "Body", new Vector3(0, 1.5f, 0)).AddComponent<JuingongTrigger>();
+        // Far enough apart that an item on one hand or foot touches no other.
+        Vector2 hand = new Vector2(0.6f, 0.4f), foot = new Vector2(0.4f, 0.3f);
+        juingong.handTrigger = Limb<CharacterTriggerHand>(go, "RightArm2", "RightHand", new Vector3(-1.4f, 0.6f, 0.1f), hand, MountType.Hand);
+        Limb<CharacterTriggerHand>(go, "LeftArm2", "LeftHand", new Vector3(1.4f, 0.6f, 0.1f), hand, MountType.Hand);
+        Limb<CharacterTriggerFoot>(go, "RightLeg2", "RightFoot", new Vector3(-0.45f, 0.2f, 0.1f), foot, MountType.Foot);
+        Limb<CharacterTriggerFoot>(go, "LeftLeg2", "LeftFoot", new Vector3(0.45f, 0.2f, 0.1f), foot, MountType.Foot);
+        return juingong;
+    }
+
+    static T Limb<T>(GameObject body, string limb, string end, Vector3 position, Vector2 size, MountType type) where T : JuingongTrigger
+    {
+        T trigger = Trigger(Child(Child(body, limb, position), end), size).AddComponent<T>();
+        trigger.m_AvailableTypes.Add(type);
+        return trigger;
+    }
+
+    static GameObject Trigger(GameObject go, Vector2 size)
+    {
+        BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+        box.isTrigger = true;
+        box.size = size;
+        return go;
+    }
+
+    /// <summary>
+    /// What the character jobs hand to the kid, hanging on the wall above the floor: a row of things
+    /// to hold, eat, drink and bandage with, and below it the doctor's things.
+    /// </summary>
+    static void BuildCharacterThings(GameObject level, Juingong kid, float y)
+    {
+        Tial pacifier = Held<Tial>(level, "Pacifier", -16.5f, y + 5.2f, MountType.Hand);
+        pacifier.tag = "MouthItem";
+        pacifier.m_UseMirroring = true;
+        pacifier.mouthPosition = new Vector3(0, 0, -0.5f);
+        Held<ArmsUpMount>(level, "Toy", -15.3f, y + 5.2f, MountType.Hand).m_UseMirroring = true;
+        Held<ArmsUpMount>(level, "Hat", -14.1f, y + 5.2f, MountType.Head);
+        GameObject cookie = Item<JungryuckMulchae>(level, "Cookie", new Vector3(-12.9f, y + 5.2f, 0)).gameObject;
+        cookie.tag = "Food";
+        cookie.AddComponent<ObjectColor>().m_Color = new Color(0.8f, 0.5f, 0.2f);
+        GameObject pepper = Item<JungryuckMulchae>(level, "Pepper", new Vector3(-11.7f, y + 5.2f, 0)).gameObject;
+        pepper.tag = "Food";
+        pepper.AddComponent<CanEatFood>().m_CharactersWontEat.Add(kid);
+        GameObject juice = Item<JungryuckMulchae>(level, "JuiceCup", new Vector3(-10.5f, y + 5.2f, 0)).gameObject;
+        juice.tag = "Food";
+        juice.AddComponent<JuiceCup>();
+        Child(Child(juice, "liquid"), "liquid").AddComponent<SpriteRenderer>();
+        Held<ArmsUpMount>(level, "Bandage", -9.3f, y + 5.2f, MountType.Hand).gameObject.AddComponent<Bandage>();
+        Held<ArmsUpMount>(level, "FootBandage", -8.1f, y + 5.2f, MountType.Foot).gameObject.AddComponent<Bandage>();
+        MedicineItem(level, "BandageB", -6.9f, y + 5.2f, MedicineType.BandageB);
+
+        Syringe syringe = Held<Syringe>(level, "Syringe", -16.5f, y + 3.2f, MountType.Hand);
+        syringe.ptc = Needle(syringe.gameObject);
+        Thermometer thermometer = Held<Thermometer>(level, "Thermometer", -15.3f, y + 3.2f, MountType.Hand);
+        Needle(thermometer.gameObject);
+        thermometer.thermometerUIObject = Find("ThermometerUI");
+        Medicine box = MedicineItem(level, "MedicineBox", -14.1f, y + 3.2f, MedicineType.Box);
+        box.tag = "Food";
+        box.boxOpenA = new Sprite { name = "BoxHalfOpen" };
+        box.boxOpenB = new Sprite { name = "BoxOpen" };
+        Medicine potion = MedicineItem(level, "Potion", -12.9f, y + 3.2f, MedicineType.Dieasy);
+        potion.tag = "Food";
+        potion.portionSprite = new Sprite { name = "PotionEmpty" };
+        Medicine healing = MedicineItem(level, "HealingPotion", -11.7f, y + 3.2f, MedicineType.HealingPortion);
+        healing.tag = "Food";
+        healing.portionSprite = new Sprite { name = "HealingPotionEmpty" };
+        Medicine spray = MedicineItem(level, "SprayBottle", -10.5f, y + 3.2f, MedicineType.BottleA);
+        spray.bottleASprite = new Sprite { name = "SprayBottleInHand" };
+        spray.bottleParticle = spray.gameObject.AddComponent<ParticleSystem>();
+        spray.bottleParticle.playOnAwake = false;
+    }
+
+    /// <summary>
+    /// An item a hand, foot or mouth can hold, held a little in front of it.
+    /// </summary>
+    static T Held<T>(GameObject level, string name, float x, float y, MountType type) where T : MountRefactor
+    {
+        T item = Item<T>(level, name, new Vector3(x, y, 0));
+        item.m_Type = type;
+        item.m_Position = new Vector3(0.2f, 0.1f, -0.5f);
+        return item;
+    }
+
+    static Medicine MedicineItem(GameObject level, string name, float x, float y, MedicineType type)
+    {
+        Medicine medicine = Held<Medicine>(level, name, x, y, MountType.Hand);
+        medicine.medicineType = type;
+        medicine.gameObject.AddComponent<SpriteRenderer>();
+        return medicine;
+    }
+
+    /// <summary>
+    /// The aimed part of a syringe or thermometer (child 0) and its animated needle with the
+    /// "syringeAnim" clip; returns the needle's particle.
+    /// </summary>
+    static ParticleSystem Needle(GameObject tool)
+    {
+        GameObject needle = Child(Child(tool, "Aim"), "Needle");
+        needle.AddComponent<Animation>().AddClip(new AnimationClip { name = "syringeAnim", length = 1 }, "syringeAnim");
+        ParticleSystem ptc = needle.AddComponent<ParticleSystem>();
+        ptc.playOnAwake = false;
+        return ptc;
     }
 
     static ButtonResponser HideButton(GameObject parent, string name, Vector3 position)

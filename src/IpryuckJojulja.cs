@@ -44,7 +44,7 @@ public class IpryuckJojulja : MainComponent
 					// camera and counts as a camera drag.
 					if (this.m_Components[i].Length == 0)
 					{
-						JungangJojulja._Instance.m_Camera.CameraProcess(this.down[0], this.hold[0], this.up[0], i);
+						JungangJojulja._Instance.m_Camera.CameraProcess(this.down[i], this.hold[i], this.up[i], i);
 						this.m_Dragging = true;
 					}
 					else
