@@ -324,14 +324,15 @@ public class MouthOpen : JuingongTrigger {
 	
 	void OnTriggerExit2D(Collider2D c)
 	{
+		// Leaving cancels the pending eat or mount (also one already done, for an item that goes on
+		// to a hand or back to its place), so a later release elsewhere does nothing here.
+		if(c.CompareTag("MouthItem")) c.GetComponent<EdongMulchae>().RemoveEvent(ActionType.Up, this.gameObject);
 		if(c.CompareTag("Food") == false && c.CompareTag("Coffee") == false) return;
 		soundOn = false;
 		EdongMulchae emu = c.GetComponent<EdongMulchae>();
-		// Leaving with a draggable item cancels its pending eat so a later release elsewhere does
-		// nothing here.
+		emu.RemoveEvent(ActionType.Up, this.gameObject);
 		if(emu.m_IsDraggable)
 		{
-			emu.RemoveEvent(ActionType.Up, this.gameObject);
 			m_Character.StopSound();
 			m_Character.PlayFacialExpressionFast(ExpressionType.Neutral);
 		}
