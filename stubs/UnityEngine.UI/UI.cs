@@ -6,10 +6,7 @@ namespace UnityEngine.UI
         public Color color = Color.white;
     }
 
-    public class Text : Graphic
-    {
-        public string text;
-    }
+    public class Text : Graphic { }
 
     public class Image : Graphic { }
 }

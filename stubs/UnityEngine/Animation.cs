@@ -20,7 +20,6 @@ namespace UnityEngine
         float m_Time;
         int m_Plays;
 
-        public bool isPlaying => m_Playing != null;
         public bool IsPlaying(string name) => m_Playing != null && m_Playing.name == name;
 
         public void AddClip(AnimationClip clip, string newName)
@@ -46,8 +45,6 @@ namespace UnityEngine
             m_Plays++;
             return true;
         }
-
-        public void Stop() { m_Playing = null; }
 
         void Update()
         {

@@ -25,7 +25,7 @@ namespace UnityEngine
         public static int height { get; set; } = 1080;
     }
 
-    public enum DeviceType { Unknown, Handheld, Console, Desktop }
+    public enum DeviceType { Handheld, Desktop }
 
     public static class SystemInfo
     {

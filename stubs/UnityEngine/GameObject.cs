@@ -11,8 +11,6 @@ namespace UnityEngine
         internal readonly List<Component> m_Components = new List<Component>();
         internal bool m_ActiveSelf = true;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -74,21 +72,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => m_Components.OfType<T>().FirstOrDefault();
-        public Component GetComponent(Type type) => m_Components.FirstOrDefault(type.IsInstanceOfType);
         public T[] GetComponents<T>() => m_Components.OfType<T>().ToArray();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
-            Tree(includeInactive).SelectMany(go => go.m_Components.OfType<T>()).ToArray();
-
-        // this object and its descendants, depth first (only the active ones unless `includeInactive`)
-        IEnumerable<GameObject> Tree(bool includeInactive)
-        {
-            if (!includeInactive && !activeInHierarchy) yield break;
-            yield return this;
-            foreach (Transform child in transform.m_Children.ToArray())
-                foreach (GameObject go in child.gameObject.Tree(includeInactive))
-                    yield return go;
-        }
 
         // stand-in only: calls `method` on every component that declares it (any access, inherited too)
         internal void Send(string method, params object[] args)

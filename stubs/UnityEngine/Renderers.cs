@@ -24,9 +24,7 @@ namespace UnityEngine
         }
 
         public void SetTexture(string name, Texture value) { m_Textures[name] = value; }
-        public Texture GetTexture(string name) => m_Textures.TryGetValue(name, out var t) ? t : null;
         public void SetTextureOffset(string name, Vector2 value) { m_Offsets[name] = value; }
-        public Vector2 GetTextureOffset(string name) => m_Offsets.TryGetValue(name, out var v) ? v : Vector2.zero;
     }
 
     public class MaterialPropertyBlock
@@ -34,9 +32,7 @@ namespace UnityEngine
         Dictionary<string, object> m_Values = new Dictionary<string, object>();
 
         public void SetFloat(string name, float value) { m_Values[name] = value; }
-        public float GetFloat(string name) => m_Values.TryGetValue(name, out var v) && v is float f ? f : 0f;
         public void SetColor(string name, Color value) { m_Values[name] = value; }
-        public Color GetColor(string name) => m_Values.TryGetValue(name, out var v) && v is Color c ? c : default;
 
         internal void CopyFrom(MaterialPropertyBlock other)
         {
