@@ -36,11 +36,8 @@ public static class Program
             {
                 case "press":
                 case "move":
-                    Input.SetMouse(new Vector3(Number(w[1]), Number(w[2]), 0), true);
-                    Engine.Step(FrameTime);
-                    break;
                 case "release":
-                    Input.SetMouse(new Vector3(Number(w[1]), Number(w[2]), 0), false);
+                    Input.SetMouse(new Vector3(Number(w[1]), Number(w[2]), 0), w[0] != "release");
                     Engine.Step(FrameTime);
                     break;
                 case "wait":

@@ -5,8 +5,6 @@ using Xunit;
 // J01-J07 and J13: the start and the core mechanics, driven like a player on the first floor.
 public class CoreJobTests
 {
-    const float LeftStartX = -20 + 5.9f * 16 / 9f;
-
     [Fact]
     public void J01_Start_LoadsTheFirstLevel_FadesIn_AndRunsTheHideButtonsIntro()
     {
@@ -16,7 +14,7 @@ public class CoreJobTests
         Assert.Equal("Floor1", jj.sceneJojulja.GetCurLevelTransform().name);
         Assert.Equal(0, jj.m_Camera.m_CurrentFloor);
         Assert.Equal((-20f, 20f), (jj.m_Camera.m_MinX, jj.m_Camera.m_MaxX));
-        Assert.Equal(new Vector3(LeftStartX, 3.3f, -30), Camera.main.transform.position);
+        Assert.Equal(new Vector3(Play.LeftStartX, 3.3f, -30), Camera.main.transform.position);
         AudioSource music = jj.Bgm.GetComponent<AudioSource>();
         Assert.Equal("Floor1Music", music.clip.name);
         Assert.True(music.isPlaying && music.loop);
@@ -52,7 +50,7 @@ public class CoreJobTests
         Assert.Equal(-5f, ball.transform.position.x, 3);
 
         Mouse.Drag(new Vector2(1000, 900), new Vector2(600, 900));
-        Assert.True(Camera.main.transform.position.x > LeftStartX + 1);
+        Assert.True(Camera.main.transform.position.x > Play.LeftStartX + 1);
 
         Play.Wait(2);
         jj.m_Inputs.EnableInputs(false);
@@ -79,7 +77,7 @@ public class CoreJobTests
         Play.Frames(10);
         Assert.Equal("down", probe.calls[0]);
         Assert.Equal(12, probe.calls.FindAll(c => c == "stay").Count);
-        Assert.True(Camera.main.transform.position.x > LeftStartX + 1);
+        Assert.True(Camera.main.transform.position.x > Play.LeftStartX + 1);
         Assert.InRange(Play.Screen(ball.transform.position).x, onBall.x - 112, onBall.x - 72);
         Touches((0, onBall + new Vector2(-92, 0), TouchPhase.Ended), (1, empty + new Vector2(-400, 0), TouchPhase.Ended));
         Assert.Equal("up", probe.calls[probe.calls.Count - 1]);
@@ -121,7 +119,7 @@ public class CoreJobTests
         GameObject ball = Play.Find("Ball");
         Mouse.Drag(Play.Screen(ball.transform.position), new Vector2(1900, 300), false);
         Play.Wait(0.5f);
-        Assert.InRange(Camera.main.transform.position.x, LeftStartX + 5, LeftStartX + 5.5f);
+        Assert.InRange(Camera.main.transform.position.x, Play.LeftStartX + 5, Play.LeftStartX + 5.5f);
         Assert.InRange(Play.Screen(ball.transform.position).x, 1880, 1920);
     }
 
@@ -242,7 +240,7 @@ public class CoreJobTests
         Assert.Equal(5f, Camera.main.orthographicSize);
     }
 
-    public static void Near(Vector3 expected, Vector3 actual)
+    static void Near(Vector3 expected, Vector3 actual)
     {
         Assert.True(Vector3.Distance(expected, actual) < 1e-3f, "expected " + expected + ", got " + actual);
     }

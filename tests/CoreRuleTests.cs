@@ -5,8 +5,6 @@ using Xunit;
 // The rules under J02-J04: press events, gravity, the camera's limits, the GUI band.
 public class CoreRuleTests
 {
-    const float LeftStartX = -20 + 5.9f * 16 / 9f;
-
     static void Tap(GameObject go)
     {
         Play.Press(go.transform.position);
@@ -70,10 +68,10 @@ public class CoreRuleTests
         Play.Frames(1);
         Mouse.Drag(new Vector2(600, 900), new Vector2(1500, 900), false);
         Play.Frames(30);
-        Assert.Equal(LeftStartX - jj.m_Camera.m_SoftOffset, Camera.main.transform.position.x, 2);
+        Assert.Equal(Play.LeftStartX - jj.m_Camera.m_SoftOffset, Camera.main.transform.position.x, 2);
         Mouse.Release(new Vector2(1500, 900));
         Play.Wait(2);
-        Assert.Equal(LeftStartX, Camera.main.transform.position.x, 2);
+        Assert.Equal(Play.LeftStartX, Camera.main.transform.position.x, 2);
 
         Mouse.Drag(new Vector2(1500, 900), new Vector2(700, 900));
         float x0 = Camera.main.transform.position.x;
@@ -110,6 +108,6 @@ public class CoreRuleTests
         GameObject ball = Play.Find("Ball");
         Play.Drag(ball.transform.position, new Vector3(-8, -1, 0));
         Assert.Equal(-4f, ball.transform.position.x, 3);
-        Assert.Equal(LeftStartX, Camera.main.transform.position.x, 3);
+        Assert.Equal(Play.LeftStartX, Camera.main.transform.position.x, 3);
     }
 }

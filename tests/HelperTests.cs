@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -43,12 +42,9 @@ public class HelperTests
     public void TestScript_LogsTheBaseMethodOnly()
     {
         Engine.Reset();
-        var logs = new List<string>();
-        System.Action<string> log = logs.Add;
-        Debug.logged += log;
+        Play.Logs.Clear();
         new GameObject("t").AddComponent<test>();
-        Engine.Step(Program.FrameTime);
-        Debug.logged -= log;
-        Assert.Equal(new[] { "a" }, logs);
+        Play.Frames(1);
+        Assert.Equal(new[] { "a" }, Play.Logs);
     }
 }

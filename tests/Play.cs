@@ -10,6 +10,11 @@ using Xunit;
 /// </summary>
 public static class Play
 {
+    /// <summary>
+    /// The camera's x at a level's left start: the floor's left end plus half the 16:9 view of size 5.9.
+    /// </summary>
+    public const float LeftStartX = -20 + 5.9f * 16 / 9f;
+
     public static readonly List<string> Sounds = new List<string>();
     public static readonly List<string> Logs = new List<string>();
 

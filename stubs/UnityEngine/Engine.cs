@@ -13,8 +13,8 @@ namespace UnityEngine
         static readonly List<(Object obj, float time)> s_Doomed = new List<(Object, float)>();
         static readonly Dictionary<(Type, string, int), MethodInfo> s_Messages = new Dictionary<(Type, string, int), MethodInfo>();
 
-        // every live (not destroyed) GameObject, in creation order
-        internal static IEnumerable<GameObject> Objects => s_Objects.ToArray();
+        // every live (not destroyed) GameObject, in creation order; not to be changed while a caller reads it
+        internal static IReadOnlyList<GameObject> Objects => s_Objects;
 
         // stand-in only: one frame of `deltaTime` seconds
         public static void Step(float deltaTime)
@@ -23,16 +23,19 @@ namespace UnityEngine
             Time.time += deltaTime;
             Time.frameCount++;
             Physics2D.StepTriggers();
-            foreach (Component c in LiveComponents())
+            // Components added later in the frame are not started yet, so each phase only needs to take
+            // those of this list that are live when the phase begins.
+            Component[] all = s_Objects.SelectMany(go => go.m_Components).ToArray();
+            foreach (Component c in Live(all))
                 if (c.m_Live && !c.m_Started)
                 {
                     c.m_Started = true;
                     Call(c, "Start");
                 }
-            foreach (Component c in LiveComponents())
+            foreach (Component c in Live(all))
                 if (c.m_Live && c.m_Started) Call(c, "Update");
             Coroutine.RunAll();
-            foreach (Component c in LiveComponents())
+            foreach (Component c in Live(all))
                 if (c.m_Live && c.m_Started) Call(c, "LateUpdate");
             Input.EndFrame();
             DestroyDue();
@@ -60,7 +63,7 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) => s_Objects.Add(go);
 
-        static Component[] LiveComponents() => s_Objects.SelectMany(go => go.m_Components).Where(c => c.m_Live).ToArray();
+        static Component[] Live(Component[] components) => Array.FindAll(components, c => c.m_Live);
 
         // calls the named method if the component's type (or a base) declares one taking `args.Length` parameters
         internal static void Call(Component target, string method, params object[] args)

@@ -48,16 +48,16 @@ namespace UnityEngine
             t.SetParentRaw(parent);
             t.m_LocalPosition = localPosition;
             t.m_LocalRotation = localRotation;
-            root.m_ActiveSelf = source.m_ActiveSelf;
             Engine.RefreshTree(root);
             return (T)map[original];
         }
 
-        // builds the clone inactive and without messages; fields are copied afterwards
+        // builds the clone without messages (Attach and SetParentRaw send none); fields are copied afterwards,
+        // then Clone wakes it
         static GameObject Copy(GameObject source, Dictionary<Object, Object> map)
         {
             var go = new GameObject(source.name) { layer = source.layer, tag = source.tag };
-            go.m_ActiveSelf = false;
+            go.m_ActiveSelf = source.m_ActiveSelf;
             if (source.transform is RectTransform) go.AddComponent<RectTransform>();
             Transform t = go.transform, st = source.transform;
             t.m_LocalPosition = st.m_LocalPosition;
@@ -74,11 +74,7 @@ namespace UnityEngine
                 map[c] = k;
             }
             foreach (Transform child in st.m_Children)
-            {
-                GameObject copy = Copy(child.gameObject, map);
-                copy.m_ActiveSelf = child.gameObject.m_ActiveSelf;
-                copy.transform.SetParentRaw(t);
-            }
+                Copy(child.gameObject, map).transform.SetParentRaw(t);
             return go;
         }
 

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's Physics2D and RaycastHit2D (UnityEngine): queries on the world boxes of the
 // enabled colliders of active objects, and the per-frame trigger messages (Enter/Stay/Exit 2D).
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -9,7 +10,6 @@ namespace UnityEngine
     {
         public Collider2D collider { get; internal set; }
         public Transform transform => collider != null ? collider.transform : null;
-        public Vector2 point { get; internal set; }
         public float distance { get; internal set; }
     }
 
@@ -18,13 +18,9 @@ namespace UnityEngine
         const int DefaultRaycastLayers = ~(1 << 2);   // all but "Ignore Raycast"
         static List<(Collider2D a, Collider2D b)> s_Touching = new List<(Collider2D, Collider2D)>();
 
+        // a circle cast that does not move
         public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask = DefaultRaycastLayers) =>
-            Colliders(layerMask).Where(c =>
-            {
-                Bounds b = c.bounds;
-                float dx = point.x - Mathf.Clamp(point.x, b.min.x, b.max.x), dy = point.y - Mathf.Clamp(point.y, b.min.y, b.max.y);
-                return dx * dx + dy * dy <= radius * radius;
-            }).ToArray();
+            Array.ConvertAll(CircleCastAll(point, radius, Vector2.zero, float.PositiveInfinity, layerMask), h => h.collider);
 
         // a ray through the 2-D world: hits the nearest collider whose box holds the ray's point on the collider's z plane
         public static RaycastHit2D GetRayIntersection(Ray ray, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
@@ -38,7 +34,7 @@ namespace UnityEngine
                 float t = (b.center.z - o.z) / d.z, x = o.x + d.x * t, y = o.y + d.y * t;
                 if (t < 0f || t > distance || x < b.min.x || x > b.max.x || y < b.min.y || y > b.max.y) continue;
                 if (best.collider == null || t < best.distance)
-                    best = new RaycastHit2D { collider = c, point = new Vector2(x, y), distance = t };
+                    best = new RaycastHit2D { collider = c, distance = t };
             }
             return best;
         }
@@ -78,9 +74,7 @@ namespace UnityEngine
                     t = Nearer(t, Nearer(Circle(o, d, x0, y1, r), Circle(o, d, x1, y1, r)));
                 }
                 if (t < 0f || t > distance) continue;
-                float px = o.x + d.x * t, py = o.y + d.y * t;
-                hits.Add(new RaycastHit2D { collider = c, distance = t,
-                    point = new Vector2(Mathf.Clamp(px, b.min.x, b.max.x), Mathf.Clamp(py, b.min.y, b.max.y)) });
+                hits.Add(new RaycastHit2D { collider = c, distance = t });
             }
             return hits.OrderBy(h => h.distance).ToArray();
         }
@@ -117,13 +111,14 @@ namespace UnityEngine
         // stand-in only: once per frame, trigger messages for the pairs of overlapping boxes with a trigger among them
         internal static void StepTriggers()
         {
-            List<Collider2D> all = Colliders(~0).ToList();
+            Collider2D[] all = Colliders(~0).ToArray();
+            Bounds[] boxes = Array.ConvertAll(all, c => c.bounds); // once per collider, not once per pair
             var now = new List<(Collider2D a, Collider2D b)>();
-            for (int i = 0; i < all.Count; i++)
-                for (int j = i + 1; j < all.Count; j++)
+            for (int i = 0; i < all.Length; i++)
+                for (int j = i + 1; j < all.Length; j++)
                 {
                     Collider2D a = all[i], b = all[j];
-                    if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && Overlap(a.bounds, b.bounds))
+                    if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && Overlap(boxes[i], boxes[j]))
                         now.Add((a, b));
                 }
             List<(Collider2D a, Collider2D b)> before = s_Touching;
