@@ -6,7 +6,7 @@ using UnityEngine;
 /// Does the engine's part for the main scene: builds the objects the scripts expect to find and
 /// registers a builder for each level. The tests use it too.
 /// </summary>
-public static class SceneBuilder
+public static partial class SceneBuilder
 {
     public static readonly List<GameObject> Roots = new List<GameObject>();
 
@@ -153,7 +153,12 @@ public static class SceneBuilder
             Item<JungryuckMulchae>(level, "Ball", new Vector3(-4, y - 1, 0));
             BuildToys(level, y);
             BuildCharacterThings(level, BuildCharacter(level, "Kid", new Vector3(-7, y - 1, 0)), y);
+            BuildHolders(level, y);
         }
+        else if (num == 1)
+            BuildKitchen(level, y);
+        else if (num == 3)
+            BuildHouse(level, y);
 
         GameObject sign = Child(level, "NextSign", new Vector3(17, y, 0));
         sign.AddComponent<BoxCollider2D>();
@@ -164,6 +169,12 @@ public static class SceneBuilder
 
         level.SetActive(true);
     }
+
+    // The holders of the first floor, the kitchen of the second and the house of the fourth,
+    // each in its own file.
+    static partial void BuildHolders(GameObject level, float y);
+    static partial void BuildKitchen(GameObject level, float y);
+    static partial void BuildHouse(GameObject level, float y);
 
     /// <summary>
     /// Things that slide on after a fling: a rollerboard and a wheelchair on the floor, a trail toy

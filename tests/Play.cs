@@ -36,6 +36,15 @@ public static class Play
         return jj;
     }
 
+    /// <summary>
+    /// Goes to a level the way its sign does, and waits out the fades.
+    /// </summary>
+    public static void Visit(string levelName)
+    {
+        JungangJojulja._Instance.sceneJojulja.MoveNextLevelButton(levelName, SceneData.StartCamPosition.LeftStart);
+        Wait(1.5f);
+    }
+
     public static GameObject Find(string name)
     {
         return SceneBuilder.Find(name);
