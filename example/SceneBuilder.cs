@@ -90,9 +90,32 @@ public static partial class SceneBuilder
         GameObject selection = Child(main, "CharSelection");
         jj.m_CharSelectionR = selection.AddComponent<CharSelectionJojulja>();
         jj.m_CharSelectionR.m_Camera = Child(selection, "SelectionCamera", new Vector3(0, -100, -30)).AddComponent<Camera>();
+        jj.m_CharSelectionR.m_Camera.orthographicSize = 5.9f;
         jj.m_CharSelectionR.m_MaxX = 10;
+        PanelCharacter(selection, "PanelKid", -6);
+        Juingong locked = PanelCharacter(selection, "LockedKid", -3);
+        locked.isLocked = true;
+        PlayAdsButton ads = Child(locked.gameObject, "AdsButton", new Vector3(0, 2.6f, -1)).AddComponent<PlayAdsButton>();
+        ads.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.6f, 0.6f);
+        ads.cNum = 1;
+        ads.character = locked;
 
-        Child(Child(Child(main, "GUI"), "Button"), "WeatherButton");
+        // The GUI, in GUI units in front of the camera: along the top, above every floor's things, the
+        // weather button with its four weather buttons and the selection panel's button; the
+        // ad-unlock timer (hidden below the screen).
+        GameObject gui = Child(main, "GUI");
+        gui.AddComponent<GuiRoot>();
+        WeatherController weather = Child(main, "Weather").AddComponent<WeatherController>();
+        weather.buttonSpace = 100;
+        Child(weather.gameObject, "RainSound").AddComponent<AudioSource>().clip = new AudioClip("Rain", 5);
+        GameObject weatherButton = Button(Child(gui, "Button"), "WeatherButton", new Vector3(500, 300, 0), weather.PushButton);
+        Action[] skies = { weather.ToDayTime, weather.ToSunSet, weather.ToNight, weather.ToRainyDay };
+        string[] skyNames = { "Day", "Sunset", "Night", "Rain" };
+        for (int i = 0; i < skies.Length; i++)
+            Button(weatherButton, skyNames[i], new Vector3(0, 0, 1), skies[i]).AddComponent<BoxCollider>().enabled = false;
+        Button(gui, "CharSelectionButton", new Vector3(-500, 300, 0), jj.m_CharSelectionR.PushButton);
+        Timer timer = Child(gui, "AdsTimer").AddComponent<Timer>();
+        timer.timeText = Child(timer.gameObject, "Timer", new Vector3(-515, -432, 0)).AddComponent<UILabel>();
         jj.LeftHideButton = HideButton(main, "LeftHideButton", new Vector3(-800, 600, 0));
         jj.RightHideButton = HideButton(main, "RightHideButton", new Vector3(800, 600, 0));
         jj.CharInitHolder = Child(main, "CharInitHolder").transform;
@@ -100,10 +123,13 @@ public static partial class SceneBuilder
         GameObject elevator = Child(main, "ElevatorRig");
         jj.Elevator = elevator.AddComponent<Elevator>();
         jj.Elevator.rigHolder = Child(elevator, "RigHolder").transform;
+        jj.Elevator.m_CanOrder = false;
 
-        // In front of every level, behind the camera: it takes the touches of a locked level.
-        jj.SceneLockCover = Child(main, "LockCover", new Vector3(0, 0, -25));
-        jj.SceneLockCover.AddComponent<BoxCollider2D>().size = new Vector2(1000, 1000);
+        // Over the view, behind the GUI's buttons and in front of the level: it takes the touches
+        // of a locked level (a drag on it still scrolls), and its button asks for the rewarded ad.
+        jj.SceneLockCover = Child(gui, "LockCover", new Vector3(0, 0, 60));
+        jj.SceneLockCover.AddComponent<BoxCollider2D>().size = new Vector2(1280, 720);
+        Button(jj.SceneLockCover, "PlayAdButton", new Vector3(0, 0, -60), () => Singleton<UnityAdsController>.Instance.ShowRewardOpenScene());
         jj.SceneLockCover.SetActive(false);
         jj.SecretUI = Child(main, "SecretUI");
         jj.SecretUI.SetActive(false);
@@ -124,7 +150,9 @@ public static partial class SceneBuilder
     }
 
     /// <summary>
-    /// A floor of the house: its SceneData, a background, a ground surface and a few items.
+    /// A floor of the house: its SceneData, a background with the sky and the rain, a ground surface
+    /// and a few items, the sign to the next floor (in front of the lock cover, as it leaves a locked
+    /// level) and the elevator door with the car's floor below it.
     /// Floor i lies 10 units above floor i - 1, as CamJojulja.ChangeFloor moves.
     /// </summary>
     public static void BuildLevel(string levelName)
@@ -141,6 +169,17 @@ public static partial class SceneBuilder
         data.audioVolume = 0.8f;
         data.camStartPosition = SceneData.StartCamPosition.LeftStart;
         data.isNonFreeLevel = num == 2;
+        data.isElevatorLevel = true;
+        data.buttonLst = new List<Transform>();
+
+        GameObject sky = Child(level, "BGSkyGroup");
+        foreach (string part in new[] { "Sky", "Clouds" })
+        {
+            BackgroundBlending blending = Child(sky, part, new Vector3(0, y + 2, 10)).AddComponent<BackgroundBlending>();
+            blending.m_Backgrounds = Array.ConvertAll(new[] { "Day", "Sunset", "Night" }, time => new Sprite { name = part + time });
+            blending.gameObject.AddComponent<SpriteRenderer>().sprite = blending.m_Backgrounds[0];
+        }
+        Child(level, "RainParticle", new Vector3(0, y + 5, 0)).AddComponent<ParticleSystem>().playOnAwake = false;
 
         GameObject table = Child(level, "Table", new Vector3(-10, y + 1, 0));
         table.layer = LayerMask.NameToLayer("ground");
@@ -160,12 +199,32 @@ public static partial class SceneBuilder
         else if (num == 3)
             BuildHouse(level, y);
 
-        GameObject sign = Child(level, "NextSign", new Vector3(17, y, 0));
+        GameObject sign = Child(level, "NextSign", new Vector3(17, y, -26));
         sign.AddComponent<BoxCollider2D>();
         NextSignButton next = sign.AddComponent<NextSignButton>();
         next.sceneName = Enum.GetNames(typeof(SceneList))[(num + 1) % 4];
         next.camStartPosition = SceneData.StartCamPosition.LeftStart;
         next.m_CanOrder = false;
+        data.buttonLst.Insert(0, sign.transform);
+
+        GameObject door = Child(level, "ElevatorDoor", new Vector3(14, y, 0));
+        BoxCollider2D doorBox = door.AddComponent<BoxCollider2D>();
+        doorBox.size = new Vector2(2, 3);
+        doorBox.offset = new Vector2(0, 2);
+        data.elevaTor = door.AddComponent<Elevator>();
+        data.elevaTor.m_CanOrder = false;
+        data.buttonLst.Add(door.transform);
+        GameObject car = Child(level, "ElevatorFloor", new Vector3(14, y - 1.5f, 0));
+        car.layer = LayerMask.NameToLayer("elevator");
+        car.AddComponent<BoxCollider2D>().size = new Vector2(2, 2);
+        car.AddComponent<ElevatorHolder>();
+
+        if (num == 0)
+        {
+            GameObject secret = Child(level, "SecretButton", new Vector3(17, y + 4.5f, 0));
+            secret.AddComponent<BoxCollider2D>();
+            secret.AddComponent<SecretButton>().m_CanOrder = false;
+        }
 
         level.SetActive(true);
     }
@@ -212,9 +271,10 @@ public static partial class SceneBuilder
     /// A character standing on its feet at position, 3 tall: head (tinted when ill) with the face and
     /// the mouth, arms "RightArm2"/"LeftArm2" ending in the hand triggers, legs "RightLeg2"/"LeftLeg2"
     /// ending in the foot triggers, and the body trigger. Hands lie beside the body, feet and mouth on it,
-    /// just behind the body's collider so that a press there takes the character.
+    /// just behind the body's collider so that a press there takes the character. Without its
+    /// BodyData (ill false) it never falls ill.
     /// </summary>
-    public static Juingong BuildCharacter(GameObject level, string name, Vector3 position)
+    public static Juingong BuildCharacter(GameObject level, string name, Vector3 position, bool ill = true)
     {
         GameObject go = Child(level, name, position);
         BoxCollider2D box = go.AddComponent<BoxCollider2D>();
@@ -232,8 +292,8 @@ public static partial class SceneBuilder
 
         GameObject head = Child(go, "Head", new Vector3(0, 2.3f, 0.1f));
         head.AddComponent<SpriteRenderer>();
-        BodyData body = go.AddComponent<BodyData>();
-        body.chead = head.transform;
+        if (ill)
+            go.AddComponent<BodyData>().chead = head.transform;
         GameObject face = Child(head, "Face", new Vector3(0, 0, -0.1f));
         face.AddComponent<SpriteRenderer>();
         juingong.m_Face = face.AddComponent<CharacterFacialExpressions>();
@@ -347,6 +407,27 @@ public static partial class SceneBuilder
         return ptc;
     }
 
+    /// <summary>
+    /// A character in the selection panel's band, seen by its camera: not ordered into the level
+    /// until it is dragged out.
+    /// </summary>
+    static Juingong PanelCharacter(GameObject panel, string name, float x)
+    {
+        Juingong character = BuildCharacter(panel, name, new Vector3(x, -105.5f, 0), false);
+        character.m_InGUI = true;
+        character.EnableOrder(false);
+        character.m_CanOrderWhileDragging = false;
+        return character;
+    }
+
+    static GameObject Button(GameObject parent, string name, Vector3 localPosition, Action onClick)
+    {
+        GameObject go = Child(parent, name, localPosition);
+        go.AddComponent<BoxCollider2D>().size = new Vector2(80, 80);
+        go.AddComponent<GuiButton>().onClick = onClick;
+        return go;
+    }
+
     static ButtonResponser HideButton(GameObject parent, string name, Vector3 position)
     {
         GameObject go = Child(parent, name, position);
@@ -373,13 +454,14 @@ public static partial class SceneBuilder
     }
 
     /// <summary>
-    /// The first object of that name in the built world, depth first.
+    /// The first object of that name in the built world, depth first: the levels, then the main rig
+    /// (whose selection panel holds characters made like the levels' ones).
     /// </summary>
     public static GameObject Find(string name)
     {
-        foreach (GameObject root in Roots)
+        for (int i = 1; i <= Roots.Count; i++)
         {
-            Transform t = Find(root.transform, name);
+            Transform t = Find(Roots[i % Roots.Count].transform, name);
             if (t != null)
                 return t.gameObject;
         }
@@ -399,5 +481,38 @@ public static partial class SceneBuilder
                 return found;
         }
         return null;
+    }
+}
+
+/// <summary>
+/// NGUI's root and GUI camera as the stand-in has them: the GUI stays in front of the main camera,
+/// 720 GUI units to the screen's height.
+/// </summary>
+public class GuiRoot : MonoBehaviour
+{
+    void LateUpdate()
+    {
+        Camera cam = Camera.main;
+        transform.position = cam.transform.position + new Vector3(0, 0, 4);
+        transform.localScale = Vector3.one * (2 * cam.orthographicSize / 720);
+    }
+}
+
+/// <summary>
+/// NGUI's button as the scene wires it: a tap runs its handler, unless the game switched its 3-D
+/// collider off (as it does the weather buttons').
+/// </summary>
+public class GuiButton : BaneungMulchae
+{
+    public Action onClick;
+
+    protected override void Start() { }
+
+    public override void ActionDown(Vector3 mousePosition)
+    {
+        base.ActionDown(mousePosition);
+        BoxCollider box = GetComponent<BoxCollider>();
+        if (box == null || box.enabled)
+            onClick();
     }
 }

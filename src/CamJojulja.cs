@@ -319,9 +319,10 @@ public class CamJojulja : MainComponent {
     public void SwitchLevel(int level, float delay) {
         int beforFloor = m_CurrentFloor;
         
-        // A zero-duration tween snaps the camera to m_StartCamX. The scroll bounds are then taken
-        // from m_FloorRects.
-        m_Tween = TweenPosition.Begin(m_Camera.gameObject,0,new Vector3(m_StartCamX, m_Camera.transform.position.y, m_Camera.transform.position.z));
+        // A zero-duration tween snaps the camera to m_StartCamX, at its height above the floor on the
+        // current floor (floors lie 10 plus floorLineWidth apart, as ChangeFloor moves). The scroll
+        // bounds are then taken from m_FloorRects.
+        m_Tween = TweenPosition.Begin(m_Camera.gameObject,0,new Vector3(m_StartCamX, m_Camera.transform.position.y % (10f + floorLineWidth) + (10f + floorLineWidth) * m_CurrentFloor, m_Camera.transform.position.z));
         m_DragPower = 0;
         m_MinX = m_FloorRects.x;
         m_MaxX = m_FloorRects.x + m_FloorRects.width;

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The character selection panel in the bottom GUI band, seen through its own camera. While it is
-/// open, dragging in the band scrolls that camera sideways.
+/// open, dragging in the band scrolls that camera sideways, and a character held out of the band
+/// enters the level.
 /// </summary>
 public class CharSelectionJojulja : MainComponent
 {
@@ -45,7 +46,28 @@ public class CharSelectionJojulja : MainComponent
             m_LastPointer = pointer;
         }
 
+        GameObject held = inputs.m_CurrentObject[touchID < 0 ? 0 : touchID];
+        Juingong character = held == null ? null : held.GetComponent<Juingong>();
+        if (hold && character != null && character.m_InGUI && !inputs.IsInGUIArea(character.transform.position, true))
+        {
+            // Same point under the finger, seen through the main camera now.
+            character.m_InGUI = false;
+            character.transform.parent = JungangJojulja._Instance.CharInitHolder;
+            character.m_StartDragOffset = inputs.GetWorldPos(touchID >= 0, touchID, m_Camera) - character.transform.position;
+            character.transform.position = inputs.GetWorldPos(touchID >= 0, touchID, Camera.main) - character.m_StartDragOffset;
+            character.EnableOrder(true);
+            character.m_CanOrderWhileDragging = true;
+        }
+
         if (up)
             m_Scrolling = false;
+    }
+
+    /// <summary>
+    /// The panel's GUI button: opens or closes it.
+    /// </summary>
+    public void PushButton()
+    {
+        m_Opened = !m_Opened;
     }
 }
