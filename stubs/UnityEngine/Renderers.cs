@@ -25,6 +25,8 @@ namespace UnityEngine
 
         public void SetTexture(string name, Texture value) { m_Textures[name] = value; }
         public void SetTextureOffset(string name, Vector2 value) { m_Offsets[name] = value; }
+        public Texture GetTexture(string name) => m_Textures.TryGetValue(name, out var t) ? t : null;
+        public Vector2 GetTextureOffset(string name) => m_Offsets.TryGetValue(name, out var v) ? v : Vector2.zero;
     }
 
     public class MaterialPropertyBlock
