@@ -17,6 +17,12 @@ public class PaperMachine : BaneungMulchae {
 		holder = transform.Find("holder");
 	}
 
+	public override void ActionDown (Vector3 mousePosition)
+	{
+		base.ActionDown (mousePosition);
+		EmitPaper();
+	}
+
 	public void EmitPaper()
 	{
 		StartCoroutine(lightAnimCo());

@@ -5,6 +5,20 @@ using UnityEngine;
 public class Trash : BaneungMulchae
 {
 
+    protected void OnTriggerEnter2D(Collider2D c)
+    {
+        ArmsUpMount item = c.GetComponent<ArmsUpMount>();
+        if (item != null && item.m_Pressed)
+            item.AddEvent(ActionType.Up, gameObject, () => Trashing(item.gameObject), 1);
+    }
+
+    protected void OnTriggerExit2D(Collider2D c)
+    {
+        ArmsUpMount item = c.GetComponent<ArmsUpMount>();
+        if (item != null && item.m_Pressed)
+            item.RemoveEvent(ActionType.Up, gameObject);
+    }
+
     public void Trashing(GameObject go)
     {
         JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.Trash);
