@@ -74,7 +74,7 @@ public static class Play
 
     static void Pointer(Vector3 world, bool button)
     {
-        Input.SetMouse(Screen(world), button);
+        Input.SetMouse((Vector2)Screen(world), button);
         Engine.Step(Program.FrameTime);
     }
 

@@ -45,6 +45,8 @@ namespace UnityEngine
         // keeps the world position, rotation and scale unless `worldPositionStays` is false (then the local values)
         public void SetParent(Transform parent, bool worldPositionStays = true)
         {
+            // the engine refuses the transform itself or one below it as its parent
+            for (Transform t = parent; t != null; t = t.m_Parent) if (ReferenceEquals(t, this)) return;
             Vector3 p = position, s = lossyScale;
             Quaternion r = rotation;
             bool wasActive = gameObject.activeInHierarchy;
