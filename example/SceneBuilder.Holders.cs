@@ -57,9 +57,7 @@ public static partial class SceneBuilder
 
         // The x-ray: a character in its holder lights the picture; the plate beside it scrolls it.
         GameObject xray = Child(level, "Xray", new Vector3(7, y + 3.5f, 0));
-        Animation xrayAnim = xray.AddComponent<Animation>();
-        foreach (string clip in new[] { "XrayOn", "XrayOff" })
-            xrayAnim.AddClip(new AnimationClip { name = clip, length = 0.5f }, clip);
+        Animation xrayAnim = Clips(xray, 0.5f, "XrayOn", "XrayOff");
         XrayControlPlan plate = Item<XrayControlPlan>(xray, "XrayPlate", new Vector3(1.5f, 0, 0));
         plate.m_UseGravity = false;
         plate.m_CanOrder = false;
@@ -74,8 +72,8 @@ public static partial class SceneBuilder
         // The ball pool, and the slide into it: a seat waits at the top, and a new one comes after each ride.
         Pool pool = Trigger(Child(level, "BallPool", new Vector3(8, y - 1.8f, 0)), new Vector2(2.5f, 1)).AddComponent<Pool>();
         pool.m_CanOrder = false;
-        pool.animA = Clip(Child(pool.gameObject, "BallA"), "BallA_anim", 1);
-        pool.animB = Clip(Child(pool.gameObject, "BallB"), "BallB_anim", 1);
+        pool.animA = Clips(Child(pool.gameObject, "BallA"), 1, "BallA_anim");
+        pool.animB = Clips(Child(pool.gameObject, "BallB"), 1, "BallB_anim");
         Sliding slide = Child(level, "Slide", new Vector3(9.5f, y + 1, 0)).AddComponent<Sliding>();
         slide.Pool = pool;
         slide.m_CanOrder = false;
@@ -103,20 +101,12 @@ public static partial class SceneBuilder
         return holder;
     }
 
-    static Animation Clip(GameObject go, string name, float length, string endEvent = null)
-    {
-        Animation anim = go.AddComponent<Animation>();
-        AnimationClip clip = new AnimationClip { name = name, length = length };
-        if (endEvent != null)
-            clip.AddEvent(length, endEvent);
-        anim.AddClip(clip, name);
-        return anim;
-    }
-
     static GameObject SlideSeat(Transform parent)
     {
         GameObject seat = Trigger(Child(parent.gameObject, "SlideSeat"), new Vector2(1, 1));
-        Clip(seat, "SlidingOn", 1.5f, "FinishAnim");
+        AnimationClip clip = new AnimationClip { name = "SlidingOn", length = 1.5f };
+        clip.AddEvent(clip.length, "FinishAnim");
+        seat.AddComponent<Animation>().AddClip(clip, clip.name);
         seat.AddComponent<SlidingSnapper>();
         return seat;
     }

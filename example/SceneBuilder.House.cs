@@ -16,7 +16,7 @@ public static partial class SceneBuilder
         clock.hoursArm = Child(clock.gameObject, "HoursArm", new Vector3(0, 0, -0.1f)).transform;
         clock.minutesArm = Child(clock.gameObject, "MinutesArm", new Vector3(0, 0, -0.2f)).transform;
 
-        CabinetDoor cabinet = Prop<CabinetDoor>(level, "Cabinet", -17, y + 4.4f, 1.6f, 1.6f);
+        CabinetDoor cabinet = Thing<CabinetDoor>(level, "Cabinet", -17, y + 4.4f, 1.6f, 1.6f);
         cabinet.OnTrs = Shown(cabinet.gameObject, "CabinetOpen", false);
         cabinet.OffTrs = Shown(cabinet.gameObject, "CabinetClosed", true);
         cabinet.closedScale = new Vector2(1.6f, 1.6f);
@@ -24,7 +24,7 @@ public static partial class SceneBuilder
         cabinet.openedScale = new Vector2(0.6f, 1.6f);
         cabinet.gravityList = new List<Transform> { Inside(level, "Jar", -17, y + 4.2f) };
 
-        Refrigerator fridge = Prop<Refrigerator>(level, "Fridge", -14.4f, y + 4.4f, 2, 2);
+        Refrigerator fridge = Thing<Refrigerator>(level, "Fridge", -14.4f, y + 4.4f, 2, 2);
         fridge.OnTrs = Shown(fridge.gameObject, "FridgeOpen", false);
         fridge.OffTrs = Shown(fridge.gameObject, "FridgeClosed", true);
         fridge.closedScale = new Vector2(2, 2);
@@ -33,26 +33,26 @@ public static partial class SceneBuilder
         fridge.interactWithSceneButton = true;
         fridge.gravityList = new List<Transform> { Inside(level, "Milk", -14.4f, y + 4.2f) };
 
-        OpenDoor door = Prop<OpenDoor>(level, "RoomDoor", -1, y + 1.6f, 3.37f, 5.78f);
+        OpenDoor door = Thing<OpenDoor>(level, "RoomDoor", -1, y + 1.6f, 3.37f, 5.78f);
         door.GetComponent<BoxCollider2D>().offset = new Vector2(-1.7f, 0);
         door.anim = Clips(door.gameObject, 0.5f, "Open", "Close");
         door.gravityList = new List<Transform> { Inside(level, "Slippers", -2.6f, y - 1.4f) };
 
         // The drip stand: the bag's six parts, its line shown once a drip line is attached.
-        RingerPack pack = Prop<RingerPack>(level, "DripPack", -11.5f, y + 4.6f, 1, 1.4f);
+        RingerPack pack = Thing<RingerPack>(level, "DripPack", -11.5f, y + 4.6f, 1, 1.4f);
         pack.ringerA = Part(pack, "RingerA", true);
         pack.ringerB = Part(pack, "RingerB", true);
         pack.ringerLine = Part(pack, "RingerLine", false);
         pack.ringerLine_B = Part(pack, "RingerLine_B", true);
         pack.ringerLineB = Part(pack, "RingerLineB", true);
         pack.ringerLineB_B = Part(pack, "RingerLineB_B", true);
-        RingerGraph graph = Prop<RingerGraph>(level, "DripMonitor", -9.8f, y + 4.4f, 1.5f, 1);
+        RingerGraph graph = Thing<RingerGraph>(level, "DripMonitor", -9.8f, y + 4.4f, 1.5f, 1);
         graph.linePoint = Child(prefabs, "GraphPoint");
         graph.lineLen = 1.2f;
         graph.pointNum = 8;
         graph.rootTrs = Child(graph.gameObject, "Graph", new Vector3(-0.6f, -0.3f, -0.1f)).transform;
 
-        DrawEasel easel = Prop<DrawEasel>(level, "Easel", -6.8f, y + 4.3f, 2.4f, 2);
+        DrawEasel easel = Thing<DrawEasel>(level, "Easel", -6.8f, y + 4.3f, 2.4f, 2);
         easel.linePoint = Child(prefabs, "EaselPoint");
         easel.linePoint.AddComponent<SpriteRenderer>();
         easel.colorList = new List<Color> { new Color(0, 1, 0), new Color(1, 1, 0) };
@@ -63,27 +63,27 @@ public static partial class SceneBuilder
 
         // The row of things to tap.
         float row = y + 2.4f;
-        Shown(Prop<Candle>(level, "Candle", -18.5f, row, 1, 1).gameObject, "fire", false);
-        TherasLamp lamp = Prop<TherasLamp>(level, "Lamp", -17.3f, row, 1, 1);
+        Shown(Thing<Candle>(level, "Candle", -18.5f, row, 1, 1).gameObject, "fire", false);
+        TherasLamp lamp = Thing<TherasLamp>(level, "Lamp", -17.3f, row, 1, 1);
         Shown(lamp.gameObject, "LampOn", false);
         Shown(lamp.gameObject, "LampOff", true);
-        Shown(Prop<NoteBook>(level, "NoteBook", -16.1f, row, 1, 1).gameObject, "ViewA", false);
-        WaterSoup soup = Prop<WaterSoup>(level, "Soup", -14.9f, row, 1, 1);
+        Shown(Thing<NoteBook>(level, "NoteBook", -16.1f, row, 1, 1).gameObject, "ViewA", false);
+        WaterSoup soup = Thing<WaterSoup>(level, "Soup", -14.9f, row, 1, 1);
         soup.ptc = Ptc(soup.gameObject, "SoupSteam");
-        OperatingLightMachine light = Prop<OperatingLightMachine>(level, "OperatingLight", -13.7f, row, 1, 1);
+        OperatingLightMachine light = Thing<OperatingLightMachine>(level, "OperatingLight", -13.7f, row, 1, 1);
         light.anim = Clips(light.gameObject, 1, "LightOn");
         light.animString = "LightOn";
         light.pushSound = SoriJongryu.LightClick;
-        Clips(Prop<Truck>(level, "Truck", -12.5f, row, 1, 1).gameObject, 2, "TruckAnim");
-        TruckLight siren = Prop<TruckLight>(level, "TruckLight", -11.3f, row, 1, 1);
+        Clips(Thing<Truck>(level, "Truck", -12.5f, row, 1, 1).gameObject, 2, "TruckAnim");
+        TruckLight siren = Thing<TruckLight>(level, "TruckLight", -11.3f, row, 1, 1);
         Clips(siren.gameObject, 0.5f, "TruckLightOn", "TruckLightOff");
         siren.gameObject.AddComponent<AudioSource>();
         siren.m_MusicSound = new AudioClip("Siren", 3);
         siren.embulanceLightGrpTrs = Child(siren.gameObject, "SirenLights").transform;
-        TruckBackSmoke smoke = Prop<TruckBackSmoke>(level, "TruckSmoke", -10.1f, row, 1, 1);
+        TruckBackSmoke smoke = Thing<TruckBackSmoke>(level, "TruckSmoke", -10.1f, row, 1, 1);
         smoke.ptc = Ptc(smoke.gameObject, "Smoke");
         // The schedule note shows its drawing board beside it.
-        SchedularNote note = Prop<SchedularNote>(level, "ScheduleNote", -8.3f, row, 1, 1);
+        SchedularNote note = Thing<SchedularNote>(level, "ScheduleNote", -8.3f, row, 1, 1);
         DrawEaselReservation board = Board<DrawEaselReservation>(note.gameObject, "drawEasel", new Vector3(1.4f, 0, -0.1f), 1.2f);
         board.linePoint = easel.linePoint;
         Child(board.gameObject, "paper", new Vector3(0, 0, -0.05f));
@@ -96,13 +96,13 @@ public static partial class SceneBuilder
         SincDaeBubble bubble = bubbles.AddComponent<SincDaeBubble>();
         bubble.sincdae = sink;
         bubble.bubbleAddTime = 0.05f;
-        PantryWaterValve valve = Prop<PantryWaterValve>(level, "Valve", -18.5f, y - 1.6f, 0.8f, 0.8f);
+        PantryWaterValve valve = Thing<PantryWaterValve>(level, "Valve", -18.5f, y - 1.6f, 0.8f, 0.8f);
         valve.gameObject.AddComponent<AudioSource>();
         valve.m_MusicSound = new AudioClip("SinkWater", 2);
         valve.ptcA = Ptc(sink.gameObject, "SinkWaterA");
         valve.ptcB = Ptc(sink.gameObject, "SinkWaterB");
         valve.Sincdae = sink;
-        Faucet faucet = Prop<Faucet>(level, "Faucet", -15.5f, y + 0.2f, 0.8f, 0.6f);
+        Faucet faucet = Thing<Faucet>(level, "Faucet", -15.5f, y + 0.2f, 0.8f, 0.6f);
         faucet.ptc = Ptc(faucet.gameObject, "FaucetWater");
         Item<RingerPackMount>(level, "ColorBag", new Vector3(-18.4f, y - 0.1f, 0)).tgColor = new Color(1, 0.5f, 0);
         Item<RingerLineMount>(level, "DripLine", new Vector3(-17.2f, y - 0.1f, 0));
@@ -114,7 +114,7 @@ public static partial class SceneBuilder
             tube.gameObject.layer = LayerMask.NameToLayer("blockToy");
             tube.GetComponent<ObjectBottom>().m_Height = 1;
         }
-        SandHolder(Prop<SandCastleHolder>(level, "SandBase", -12.2f, y - 1.8f, 1.2f, 0.4f));
+        SandHolder(Thing<SandCastleHolder>(level, "SandBase", -12.2f, y - 1.8f, 1.2f, 0.4f));
         float size = 1;
         for (int i = 0; i < 3; i++, size *= 0.8f)
         {
@@ -137,26 +137,15 @@ public static partial class SceneBuilder
         duster.m_MusicSound = new AudioClip("Dusting", 1);
         Towel towel = Item<Towel>(level, "Towel", new Vector3(-5, y - 1.4f, 0));
         towel.ptc = Ptc(towel.gameObject, "Spray");
-        Mappe mop = Prop<Mappe>(level, "Mop", -7.2f, y, 0.5f, 3);
+        Mappe mop = Thing<Mappe>(level, "Mop", -7.2f, y, 0.5f, 3);
         mop.headTrs = Child(mop.gameObject, "MopHead", new Vector3(0, -1.3f, 0)).transform;
         mop.headDry = Shown(mop.headTrs.gameObject, "DryHead", true);
         mop.headliquid = Shown(mop.headTrs.gameObject, "WetHead", false);
         mop.liquidA = Ptc(mop.headTrs.gameObject, "MopDrops");
         mop.gameObject.AddComponent<AudioSource>();
         mop.m_MusicSound = new AudioClip("MopDrip", 1);
-        Bucket bucket = Prop<Bucket>(level, "Bucket", -13.5f, y - 1.6f, 1.2f, 1);
+        Bucket bucket = Thing<Bucket>(level, "Bucket", -13.5f, y - 1.6f, 1.2f, 1);
         bucket.liquidTrs = Child(bucket.gameObject, "BucketWater", new Vector3(0, -0.4f, 0)).transform;
-    }
-
-    /// <summary>
-    /// A thing standing on the bottom of its w by h collider.
-    /// </summary>
-    static T Prop<T>(GameObject level, string name, float x, float y, float w, float h) where T : Component
-    {
-        T prop = Item<T>(level, name, new Vector3(x, y, 0));
-        prop.GetComponent<BoxCollider2D>().size = new Vector2(w, h);
-        prop.GetComponent<ObjectBottom>().m_Center = new Vector3(0, -h / 2, 0);
-        return prop;
     }
 
     static Transform Shown(GameObject parent, string name, bool active)
@@ -193,21 +182,6 @@ public static partial class SceneBuilder
         T part = go.AddComponent<T>();
         part.m_CanOrder = false;
         return part;
-    }
-
-    static Animation Clips(GameObject go, float length, params string[] names)
-    {
-        Animation anim = go.AddComponent<Animation>();
-        foreach (string name in names)
-            anim.AddClip(new AnimationClip { name = name, length = length }, name);
-        return anim;
-    }
-
-    static ParticleSystem Ptc(GameObject parent, string name)
-    {
-        ParticleSystem ptc = Child(parent, name).AddComponent<ParticleSystem>();
-        ptc.playOnAwake = false;
-        return ptc;
     }
 
     /// <summary>

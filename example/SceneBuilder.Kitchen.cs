@@ -100,13 +100,7 @@ public static partial class SceneBuilder
         purifier.waterLitSprite.enabled = false;
         WaterCup(Child(purifier.gameObject, "cupHolder", new Vector3(0, -0.5f, 0)), 0);
         purifier.cupObj = WaterCup(prefabs, 0);
-        GameObject holder = Child(purifier.gameObject, "WaterHolder", new Vector3(1.4f, -0.8f, 0));
-        holder.AddComponent<BoxCollider2D>().isTrigger = true;
-        holder.AddComponent<ObjectBottom>();
-        holder.AddComponent<Rigidbody2D>();
-        WaterpurifrierHolder water = holder.AddComponent<WaterpurifrierHolder>();
-        water.m_SnapTags.Add("WaterCup");
-        water.waterpurifrier = purifier;
+        Holder<WaterpurifrierHolder>(purifier.gameObject, "WaterHolder", new Vector3(1.4f, -0.8f, 0), Vector2.one, "WaterCup").waterpurifrier = purifier;
     }
 
     static GameObject VendingCup(GameObject prefabs)
@@ -155,13 +149,7 @@ public static partial class SceneBuilder
         coffee.coffeeWonduTrs = Child(coffee.gameObject, "Beans").transform;
         coffee.particleEmitPos = Child(coffee.gameObject, "BeanParticle").transform;
         coffee.anim = Clips(coffee.gameObject, ("CoffeMachineOpen", 0.5f, null), ("CoffeMachineClose", 0.5f, null), ("CoffeMachineUsing", 1, null));
-        GameObject holder = Child(coffee.gameObject, "CoffeeHolder", new Vector3(0, -0.8f, 0));
-        BoxCollider2D box = holder.AddComponent<BoxCollider2D>();
-        box.isTrigger = true;
-        box.size = new Vector2(0.6f, 0.6f);
-        holder.AddComponent<ObjectBottom>();
-        holder.AddComponent<Rigidbody2D>();
-        CoffeeHolder coffeeHolder = holder.AddComponent<CoffeeHolder>();
+        CoffeeHolder coffeeHolder = Holder<CoffeeHolder>(coffee.gameObject, "CoffeeHolder", new Vector3(0, -0.8f, 0), new Vector2(0.6f, 0.6f), null);
         coffeeHolder.Cm = coffee;
         coffeeHolder.m_SnapName = "CoffeeJug";
         // Held by its body below the spout, so a ray from the spout finds the cup beneath.

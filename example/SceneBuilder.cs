@@ -245,9 +245,7 @@ public static partial class SceneBuilder
 
         WheelChair chair = Item<WheelChair>(level, "WheelChair", new Vector3(-18, y - 1, 0));
         chair.IsCanSlide = true;
-        chair.anim = chair.gameObject.AddComponent<Animation>();
-        foreach (string clip in new[] { "WheelchairDragging", "WheelchairIdle" })
-            chair.anim.AddClip(new AnimationClip { name = clip, length = 0.5f }, clip);
+        chair.anim = Clips(chair.gameObject, 0.5f, "WheelchairDragging", "WheelchairIdle");
 
         TrailToy train = Item<TrailToy>(level, "TrailToy", new Vector3(-6, y + 4, 0));
         train.IsCanSlide = true;
@@ -400,10 +398,8 @@ public static partial class SceneBuilder
     /// </summary>
     static ParticleSystem Needle(GameObject tool)
     {
-        GameObject needle = Child(Child(tool, "Aim"), "Needle");
-        needle.AddComponent<Animation>().AddClip(new AnimationClip { name = "syringeAnim", length = 1 }, "syringeAnim");
-        ParticleSystem ptc = needle.AddComponent<ParticleSystem>();
-        ptc.playOnAwake = false;
+        ParticleSystem ptc = Ptc(Child(tool, "Aim"), "Needle");
+        Clips(ptc.gameObject, 1, "syringeAnim");
         return ptc;
     }
 
@@ -426,6 +422,24 @@ public static partial class SceneBuilder
         go.AddComponent<BoxCollider2D>().size = new Vector2(80, 80);
         go.AddComponent<GuiButton>().onClick = onClick;
         return go;
+    }
+
+    /// <summary>
+    /// Placeholder clips of one length.
+    /// </summary>
+    static Animation Clips(GameObject go, float length, params string[] names)
+    {
+        Animation anim = go.AddComponent<Animation>();
+        foreach (string name in names)
+            anim.AddClip(new AnimationClip { name = name, length = length }, name);
+        return anim;
+    }
+
+    static ParticleSystem Ptc(GameObject parent, string name)
+    {
+        ParticleSystem ptc = Child(parent, name).AddComponent<ParticleSystem>();
+        ptc.playOnAwake = false;
+        return ptc;
     }
 
     static ButtonResponser HideButton(GameObject parent, string name, Vector3 position)
@@ -468,7 +482,7 @@ public static partial class SceneBuilder
         return null;
     }
 
-    static Transform Find(Transform t, string name)
+    public static Transform Find(Transform t, string name)
     {
         if (t == null)
             return null;
