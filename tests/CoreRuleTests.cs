@@ -7,8 +7,7 @@ public class CoreRuleTests
 {
     static void Tap(GameObject go)
     {
-        Play.Press(go.transform.position);
-        Play.Release(go.transform.position);
+        Play.Tap(go.transform.position);
         Play.Frames(1);
     }
 

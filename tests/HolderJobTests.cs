@@ -70,8 +70,7 @@ public class HolderJobTests
         Juingong kid = Holders.Start();
         Judy judy = Play.Find("Judy").GetComponent<Judy>();
         Transform head = Play.Find("JudyHead").transform;
-        Play.Press(head.position);
-        Play.Release(head.position);
+        Play.Tap(head.position);
         Play.Wait(0.2f);
         Assert.InRange(judy.shakingTrs.localEulerAngles.z, 10, 13);
 
@@ -128,8 +127,7 @@ public class HolderJobTests
     {
         Juingong kid = Holders.Start();
         Transform pool = Play.Find("BallPool").transform;
-        Play.Press(pool.position);
-        Play.Release(pool.position);
+        Play.Tap(pool.position);
         Assert.True(pool.Find("BallB").GetComponent<Animation>().IsPlaying("BallB_anim"));
         Assert.Single(Play.Sounds, "BallShake");
 

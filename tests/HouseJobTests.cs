@@ -196,9 +196,7 @@ static class House
     {
         foreach (string name in names)
         {
-            Vector3 p = Get<Collider2D>(name).bounds.center;
-            Play.Press(p);
-            Play.Release(p);
+            Play.Tap(Get<Collider2D>(name).bounds.center);
         }
     }
 

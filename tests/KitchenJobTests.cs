@@ -330,25 +330,11 @@ static class Kitchen
     }
 
     // On the second floor only: other floors may use the same names.
-    public static GameObject F(string name) => In(Play.Find("Floor2").transform, name)?.gameObject;
-
-    static Transform In(Transform t, string name)
-    {
-        if (t.name == name)
-            return t;
-        foreach (Transform child in t)
-            if (In(child, name) is Transform found)
-                return found;
-        return null;
-    }
+    public static GameObject F(string name) => SceneBuilder.Find(Play.Find("Floor2").transform, name)?.gameObject;
 
     public static string Look(GameObject go) => go.GetComponent<SpriteRenderer>().sprite.name;
 
-    public static void Tap(GameObject go)
-    {
-        Play.Press(go.transform.position);
-        Play.Release(go.transform.position);
-    }
+    public static void Tap(GameObject go) => Play.Tap(go.transform.position);
 
     /// <summary>
     /// Presses go (grab from its position) and carries it to to; returns the pointer's offset from it.

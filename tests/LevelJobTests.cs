@@ -43,7 +43,7 @@ public class LevelJobTests
         Play.Release(new Vector3(14, -1, 0));
         Assert.Same(jj.Elevator.rigHolder, ball.transform.parent);
 
-        Level.Tap(new Vector3(14, 3, 0));
+        Play.Tap(new Vector3(14, 3, 0));
         Play.Wait(1);
         Assert.True(jj.Elevator.isAimIng);
         Assert.True(Play.Find("Floor1").activeSelf);
@@ -122,7 +122,7 @@ public class LevelJobTests
         Play.Wait(1);
         int ads = AdmobJojulja.Instance.showAdRoutineCount;
         Transform button = Play.Find("WeatherButton").transform;
-        Level.Tap(button.position);
+        Play.Tap(button.position);
         Play.Wait(1.2f);
         Assert.Equal(ads + 1, AdmobJojulja.Instance.showAdRoutineCount);
         Assert.Equal(-300f, button.GetChild(2).localPosition.x, 3);
@@ -130,20 +130,20 @@ public class LevelJobTests
         SpriteRenderer sky = Play.Find("Sky").GetComponent<SpriteRenderer>();
         foreach (int i in new[] { 2, 1, 0 })
         {
-            Level.Tap(button.GetChild(i).position);
+            Play.Tap(button.GetChild(i).position);
             Assert.Equal("Sky" + button.GetChild(i).name, sky.sprite.name);
         }
         ParticleSystem rain = Play.Find("RainParticle").GetComponent<ParticleSystem>();
-        Level.Tap(button.GetChild(3).position);
+        Play.Tap(button.GetChild(3).position);
         Assert.True(rain.isPlaying && Play.Find("RainSound").GetComponent<AudioSource>().isPlaying);
-        Level.Tap(button.GetChild(3).position);
+        Play.Tap(button.GetChild(3).position);
         Assert.False(rain.isPlaying || Play.Find("RainSound").GetComponent<AudioSource>().isPlaying);
 
-        Level.Tap(button.position);
+        Play.Tap(button.position);
         Play.Wait(1.2f);
         Assert.Equal(0f, button.GetChild(2).localPosition.x, 3);
         Play.Visit("Floor3");
-        Level.Tap(button.position);
+        Play.Tap(button.position);
         Play.Wait(1.2f);
         Assert.Equal(0f, button.GetChild(2).localPosition.x, 3);
         Assert.Equal(ads + 1, AdmobJojulja.Instance.showAdRoutineCount);
@@ -154,7 +154,7 @@ public class LevelJobTests
     {
         JungangJojulja jj = Play.Start();
         Level.Pan();
-        Level.Tap(new Vector3(17, 4.5f, 0));
+        Play.Tap(new Vector3(17, 4.5f, 0));
         Assert.True(jj.SecretUI.activeSelf);
         Assert.Equal("ButtonClick", Play.Sounds[Play.Sounds.Count - 1]);
     }
@@ -172,19 +172,13 @@ public class LevelJobTests
 
         Mouse.Drag(new Vector2(1500, 150), new Vector2(1000, 150));
         Assert.InRange(jj.m_CharSelectionR.m_Camera.transform.position.x, 5, 6);
-        Level.Tap(Play.Find("CharSelectionButton").transform.position);
+        Play.Tap(Play.Find("CharSelectionButton").transform.position);
         Assert.False(jj.m_CharSelectionR.m_Opened);
     }
 }
 
 static class Level
 {
-    public static void Tap(Vector3 at)
-    {
-        Play.Press(at);
-        Play.Release(at);
-    }
-
     public static void Pan()
     {
         for (int i = 0; i < 2; i++)
@@ -202,7 +196,7 @@ static class Level
     public static void Sign()
     {
         Pan();
-        Tap(new Vector3(17, JungangJojulja._Instance.sceneJojulja.currentLevelNum * 10, 0));
+        Play.Tap(new Vector3(17, JungangJojulja._Instance.sceneJojulja.currentLevelNum * 10, 0));
     }
 
     /// <summary>
@@ -211,7 +205,7 @@ static class Level
     public static void Ad(bool ready, ShowResult result, string button)
     {
         Advertisement.SetReady(ready, result);
-        Tap(Play.Find(button).transform.position);
+        Play.Tap(Play.Find(button).transform.position);
         Advertisement.SetReady(false, ShowResult.Failed);
     }
 
@@ -220,7 +214,7 @@ static class Level
     /// </summary>
     public static void Out(Juingong character, Vector2 to, bool release = true)
     {
-        Tap(Play.Find("CharSelectionButton").transform.position);
+        Play.Tap(Play.Find("CharSelectionButton").transform.position);
         Camera panel = JungangJojulja._Instance.m_CharSelectionR.m_Camera;
         Mouse.Drag(panel.WorldToScreenPoint(character.transform.position + new Vector3(0, 1.5f)), to, release);
     }

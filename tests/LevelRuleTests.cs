@@ -37,7 +37,7 @@ public class LevelRuleTests
         Play.Visit("Floor2");
         Assert.False(jj.m_Camera.curSceneLocked);
         Level.Pan();
-        Level.Tap(new Vector3(14, 13, 0));
+        Play.Tap(new Vector3(14, 13, 0));
         Play.Wait(2.2f);
         Assert.Equal(2, jj.sceneJojulja.currentLevelNum);
         Assert.True(jj.m_Camera.curSceneLocked && jj.SceneLockCover.activeSelf);
@@ -48,17 +48,17 @@ public class LevelRuleTests
     {
         JungangJojulja jj = Play.Start();
         Level.Pan();
-        Level.Tap(new Vector3(14, 1, 0));
+        Play.Tap(new Vector3(14, 1, 0));
         Assert.False(jj.Elevator.isAimIng);
-        Level.Tap(new Vector3(14, 3, 0));
+        Play.Tap(new Vector3(14, 3, 0));
         Play.Frames(10);
-        Level.Tap(new Vector3(14, 3, 0));
+        Play.Tap(new Vector3(14, 3, 0));
         Play.Wait(2.2f);
         Assert.Equal(1, jj.sceneJojulja.currentLevelNum);
         Assert.Equal(13.3f, Camera.main.transform.position.y, 3);
         Assert.Equal(10f, jj.Elevator.transform.position.y, 3);
 
-        Level.Tap(new Vector3(14, 11, 0));
+        Play.Tap(new Vector3(14, 11, 0));
         Play.Wait(2.2f);
         Assert.Equal(0, jj.sceneJojulja.currentLevelNum);
         Assert.Equal(3.3f, Camera.main.transform.position.y, 3);

@@ -61,6 +61,8 @@ public static class Play
 
     public static void Release(Vector3 world) { Pointer(world, false); }
 
+    public static void Tap(Vector3 world) { Press(world); Release(world); }
+
     /// <summary>
     /// Press on from, move there in a few frames, release.
     /// </summary>
