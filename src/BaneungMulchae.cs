@@ -31,11 +31,13 @@ public class BaneungMulchae : SunserMulchae
 
     /// <summary>
     /// The handler runs on every press (Down) or release (Up) until it is removed; lower priorities
-    /// run first.
+    /// run first. The same handler (key and delegate method) already there is not added again.
     /// </summary>
     public void AddEvent(ActionType type, GameObject key, System.Action action, float priority = 0)
     {
         var events = GetEvents(type);
+        if (events.Exists(e => e.key == key && e.action.Method == action.Method))
+            return;
         int index = events.Count;
         while (index > 0 && events[index - 1].priority > priority)
             index--;

@@ -308,7 +308,7 @@ public class CamJojulja : MainComponent {
         for(int i = 0; i < m_DragPowerList.Count; i++) {
             sum += m_DragPowerList[i];
         }
-        return ((sum / m_DragPowerList.Count) != 0) ? m_DragPowerList.Count : 1;
+        return ((sum / m_DragPowerList.Count) != 0) ? sum / m_DragPowerList.Count : 1;
     }
 
     /// <summary>

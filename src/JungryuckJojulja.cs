@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Gravity: drops a released object straight down onto the top of the nearest "ground" collider
-/// below its bottom point. With nothing below, the object stays where it was released.
+/// below its bottom point. With nothing below, it comes back down by the lift its press gave it.
 /// </summary>
 public class JungryuckJojulja : MainComponent
 {
@@ -31,8 +31,11 @@ public class JungryuckJojulja : MainComponent
     public void ApplyGravity(JungryuckMulchae obj, bool withsound)
     {
         Collider2D ground = FindGround(obj);
+        float lift = obj.m_PickLift;
+        obj.m_PickLift = 0f;
         if (ground == null)
         {
+            obj.transform.position -= new Vector3(0f, lift, 0f);
             HitGround(obj);
             return;
         }
@@ -57,7 +60,7 @@ public class JungryuckJojulja : MainComponent
                 JungangJojulja._Instance.m_Sounds.PlayOneShot(m_LandingSound);
         });
         TweenPositionY.Begin(obj.gameObject, m_FallTime * Mathf.Sqrt(height), pos.y, to, groundZ, false,
-            UITweener.Method.EaseIn, landed, obj.m_Floor);
+            UITweener.Method.EaseIn, landed, obj.m_Floor).parent = obj.transform.parent;
     }
 
     /// <summary>

@@ -8,6 +8,12 @@ public class JungryuckMulchae : EdongMulchae
 {
     public bool m_UseGravity = true;
 
+    /// <summary>
+    /// How far the last press lifted the object: with no ground below, the release puts it back down.
+    /// </summary>
+    [HideInInspector]
+    public float m_PickLift;
+
     protected override void Start()
     {
         base.Start();
@@ -33,6 +39,7 @@ public class JungryuckMulchae : EdongMulchae
         Vector3 before = transform.position;
         ApplyDownOffset();
         m_StartDragOffset -= transform.position - before;
+        m_PickLift = transform.position.y - before.y;
     }
 
     public override void ActionUp(Vector3 mousePosition)

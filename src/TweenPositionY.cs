@@ -14,6 +14,10 @@ public class TweenPositionY : UITweener
     Transform mTrans;
     public float groundZ;
     public float FinalZ;
+    /// <summary>
+    /// The parent a fall began under: it stops once the object has another, or no longer uses gravity.
+    /// </summary>
+    public Transform parent;
     public Transform cachedTransform { get { if (mTrans == null) mTrans = transform; return mTrans; } }
     public float positiony { get { return cachedTransform.position.y; } set { cachedTransform.position = new Vector3(cachedTransform.position.x, value, cachedTransform.position.z); } }
 
@@ -23,6 +27,13 @@ public class TweenPositionY : UITweener
 
     protected override void OnUpdate(float factor, bool isFinished)
     {
+        JungryuckMulchae obj = GetComponent<JungryuckMulchae>();
+        if (obj != null && (cachedTransform.parent != parent || !obj.m_UseGravity))
+        {
+            enabled = false;
+            onFinished.Clear();
+            return;
+        }
 
         var pos = new Vector3(cachedTransform.position.x, (float)(from * (1f - factor) + to * factor), cachedTransform.position.z);
 

@@ -129,6 +129,11 @@ public class CoreJobTests
         Play.Start();
         Play.Frames(1);
         GameObject ball = Play.Find("Ball");
+        Play.Tap(ball.transform.position);
+        Play.Tap(ball.transform.position);
+        Play.Wait(0.5f);
+        Assert.Equal(-1f, ball.transform.position.y, 3);
+
         Play.Press(new Vector3(-4, -1, 0));
         Near(new Vector3(-4, -0.8f), (Vector2)ball.transform.position);
         Play.Move(new Vector3(-7, 1, 0));
@@ -162,6 +167,16 @@ public class CoreJobTests
         Assert.InRange(early, 0.5f, total / 2);
         Assert.InRange(total, 2.5f, 4f);
         Assert.Equal(released + total, board.transform.position.x, 3);
+        SystemInfo.deviceType = DeviceType.Handheld;
+        at = Play.Screen(board.transform.position);
+        Touches((0, at, TouchPhase.Began));
+        for (int i = 1; i <= 5; i++)
+            Touches((0, at - new Vector2(32 * i, 0), TouchPhase.Moved));
+        Touches((0, at - new Vector2(160, 0), TouchPhase.Ended));
+        released = board.transform.position.x;
+        Play.Wait(2);
+        Assert.True(board.transform.position.x < released - 1);
+        SystemInfo.deviceType = DeviceType.Desktop;
 
         GameObject train = Play.Find("TrailToy");
         at = Play.Screen(train.transform.position);
@@ -245,10 +260,8 @@ public class CoreJobTests
         Assert.True(Vector3.Distance(expected, actual) < 1e-3f, "expected " + expected + ", got " + actual);
     }
 
-    // The engine also reports the first touch as the mouse.
     static void Touches(params (int finger, Vector2 position, TouchPhase phase)[] touches)
     {
-        Input.SetMouse(touches[0].position, true);
         Input.SetTouches(System.Array.ConvertAll(touches,
             t => new Touch { fingerId = t.finger, position = t.position, phase = t.phase }));
         Play.Frames(1);
@@ -272,13 +285,14 @@ public class Probe : BaneungMulchae
 }
 
 /// <summary>
-/// Put on a prefab: tells the last copy made.
+/// Put on a prefab: tells the last copy made, and counts them.
 /// </summary>
 public class Made : MonoBehaviour
 {
     public static GameObject Last;
+    public static int Count;
 
-    void Awake() { Last = gameObject; }
+    void Awake() { Last = gameObject; Count++; }
 }
 
 /// <summary>

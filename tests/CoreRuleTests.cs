@@ -36,7 +36,7 @@ public class CoreRuleTests
     }
 
     [Fact]
-    public void Gravity_LandsOnTheHighestSurfaceBelowTheBottom_StaysWithNoneBelow_FallsAtStartWhenAsked()
+    public void Gravity_LandsOnTheHighestSurfaceBelowTheBottom_ComesBackDownByItsLiftWithNoneBelow_FallsAtStartWhenAsked()
     {
         Play.Start();
         Play.Frames(1);
@@ -56,12 +56,12 @@ public class CoreRuleTests
         Assert.Same(shelf, late.GetGroundObject());
         Assert.Equal(1.7f, apple.transform.position.y, 3);
         Assert.Equal("Table", apple.GetComponent<JungryuckMulchae>().GetGroundObject().name);
-        Assert.Equal(2.2f, ball.transform.position.y, 3);
+        Assert.Equal(2f, ball.transform.position.y, 3);
         Assert.Null(ball.GetComponent<JungryuckMulchae>().GetGroundObject());
     }
 
     [Fact]
-    public void Camera_OvershootsTheEndBySoftOffsetWhileHeld_EasesBack_AndAFlingCoastsToAStop()
+    public void Camera_OvershootsTheEndBySoftOffsetWhileHeld_EasesBack_AFlingCoastsToAStop_ASlowDragPullsWeakly()
     {
         JungangJojulja jj = Play.Start();
         Play.Frames(1);
@@ -83,6 +83,13 @@ public class CoreRuleTests
         float stop = Camera.main.transform.position.x;
         Play.Wait(1);
         Assert.Equal(stop, Camera.main.transform.position.x, 4);
+
+        // 100 px (1.09 units) at 1 px a frame: the drag power is the average move, 0.1.
+        Mouse.Drag(new Vector2(1100, 900), new Vector2(1000, 900), true, 100);
+        float released = Camera.main.transform.position.x;
+        Play.Wait(2);
+        Assert.InRange(Camera.main.transform.position.x - stop, 0.4f, 0.8f);
+        Assert.InRange(Camera.main.transform.position.x - released, 0, (stop - x0) / 10);
     }
 
     [Fact]

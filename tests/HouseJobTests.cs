@@ -112,9 +112,15 @@ public class HouseJobTests
     {
         House.Start();
         Transform a = House.T("TubeA"), b = House.T("TubeB"), c = House.T("TubeC");
+        // Over the table, where a fall would pull the stacked toys down.
+        Play.Drag(a.position, a.position + new Vector3(0.4f, 3.5f, 0));
+        Play.Wait(1);
+        Assert.Equal("Table", a.GetComponent<JungryuckMulchae>().GetGroundObject().name);
         Play.Drag(b.position, a.position + new Vector3(0, 0.1f, 0));
         Play.Drag(c.position, a.position + new Vector3(0, 0.15f, 0));
+        Play.Wait(1);
         Assert.Same(a, b.parent);
+        Assert.Equal(new Vector3(0, 0.5f, -0.05f), b.localPosition);
         Assert.Same(b, c.parent);
         Assert.Equal(new Vector3(0, 0.5f, -0.05f), c.localPosition);
 

@@ -213,8 +213,13 @@ public class KitchenJobTests
     {
         Start();
         GameObject plate = F("Plate"), food = F("Sandwich");
+        JungangJojulja._Instance.m_Particles.m_Particles[(int)ParticleJongryu.ClothesWear].AddComponent<Made>();
+        Made.Count = 0;
         Tap(plate);
-        Put(food, plate.transform.position);
+        Vector3 d = Carry(food, plate.transform.position);
+        Play.Frames(5);
+        Play.Release(plate.transform.position + d);
+        Assert.Equal(1, Made.Count);
         Assert.Same(plate.transform.Find("foods"), food.transform.parent);
         Assert.False(food.GetComponent<BoxCollider2D>().enabled);
         Put(plate, F("Dishwasher").transform.position);

@@ -51,7 +51,7 @@ public class LevelJobTests
         Assert.False(Play.Find("Floor1").activeSelf);
         Assert.Equal(1, jj.sceneJojulja.currentLevelNum);
         Assert.Equal(13.3f, Camera.main.transform.position.y, 3);
-        Assert.Equal(9.2f, ball.transform.position.y, 3);
+        Assert.Equal(9f, ball.transform.position.y, 3);
         Assert.Same(jj.Elevator.rigHolder, ball.transform.parent);
         Assert.Same(Play.Find("Floor2").GetComponent<SceneData>().elevaTor, jj.Elevator.curElevatorDoor);
     }

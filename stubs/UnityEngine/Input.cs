@@ -35,14 +35,21 @@ namespace UnityEngine
         // stand-in only
         public static void SetMouse(Vector3 position, bool button) { s_Mouse = position; s_Button = button; }
 
-        // stand-in only: the touches of the coming frames (in index order)
-        public static void SetTouches(params Touch[] touches) { s_Touches = new List<Touch>(touches); }
+        // stand-in only: the touches of the coming frames (in index order); the first is also the mouse,
+        // its button held while the touch lasts, as the engine reports it
+        public static void SetTouches(params Touch[] touches)
+        {
+            s_Touches = new List<Touch>(touches);
+            if (touches.Length > 0) SetMouse(touches[0].position, true);
+        }
 
         // stand-in only: end of frame; ended touches go, the others stand still until the host moves them
         internal static void EndFrame()
         {
             s_LastMouse = s_Mouse;
+            int count = s_Touches.Count;
             s_Touches.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
+            if (count > 0 && s_Touches.Count == 0) s_Button = false;
             for (int i = 0; i < s_Touches.Count; i++)
             {
                 Touch t = s_Touches[i];
