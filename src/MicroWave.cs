@@ -21,8 +21,8 @@ public class MicroWave : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only PantryFood children of the holder are affected. Food that already has ParticleCook gets
-	/// SetCooling, and the rest get a new smoke particle.
+	/// Only PantryFood children of the holder are affected. Food that already has its steam (a
+	/// ParticleCook child) gets SetCooling, and the rest get a new smoke particle.
 	/// </summary>
 	public void DoCook()
 	{
@@ -32,11 +32,11 @@ public class MicroWave : MonoBehaviour
 			{
 				if(holder.GetChild(i).transform.GetComponent<PantryFood>() != null)
 				{
-					if(holder.transform.GetChild(i).GetComponent<ParticleCook>() == null )
+					if(holder.transform.GetChild(i).GetComponentInChildren<ParticleCook>() == null )
 					{
 						JungangJojulja._Instance.m_Particles.CreateLocalParticle(ParticleJongryu.CookSmoke,holder.transform.GetChild(i), false);
 					}else{
-						holder.transform.GetChild(i).GetComponent<ParticleCook>().SetCooling();
+						holder.transform.GetChild(i).GetComponentInChildren<ParticleCook>().SetCooling();
 					}
 				}
 			}

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// m_MaxCount and m_FruitList are not read by AddInstance.
+/// Keeps the grabbed originals in m_FruitList; past m_MaxCount the oldest is destroyed.
 /// </summary>
 public class ObjectInstanceLimiter : MonoBehaviour {
 
@@ -12,5 +12,11 @@ public class ObjectInstanceLimiter : MonoBehaviour {
 	
 	public void AddInstance(GameObject g)
 	{
+		m_FruitList.Add(g);
+		if (m_FruitList.Count > m_MaxCount)
+		{
+			Destroy(m_FruitList[0]);
+			m_FruitList.RemoveAt(0);
+		}
 	}
 }

@@ -20,12 +20,13 @@ public class UnityAdsController :Singleton<UnityAdsController> {
     {
         switch (result)
         {
-            // Only a finished view unlocks the scene and saves it under the current level's
-            // SceneData.levelName. A skip or failure changes nothing.
+            // Only a finished view unlocks the scene, saves it under the current level's
+            // SceneData.levelName and starts the ad timer. A skip or failure changes nothing.
             case ShowResult.Finished:
                 JungangJojulja._Instance.OpenScene();
                 string levelName = JungangJojulja._Instance.sceneJojulja.GetCurLevelTransform().GetComponent<SceneData>().levelName;
                 LocalDataController.Instance.SetScenePossible(levelName);
+                Timer.Instance.TimerOn();
                 break;
 
             case ShowResult.Skipped:

@@ -64,6 +64,11 @@ public class KitchenJobTests
         Assert.True(oven.microWaveDoor.isOpen);
         Assert.NotNull(pizza.transform.Find("CookSmoke(Clone)").GetComponent<ParticleCook>());
         Assert.Equal(new[] { "MicrowaveOpen", "MicrowaveClose", "MicrowaveIng", "MicrowaveOpen" }, Play.Sounds.FindAll(s => s.StartsWith("Micro")));
+        // A second cook reuses the steam.
+        Play.Tap(oven.microWaveDoor.transform.position + new Vector3(-0.75f, 0, 0));
+        Tap(oven.microButton.gameObject);
+        Play.Wait(2.1f);
+        Assert.Equal(1, pizza.transform.childCount);
     }
 
     [Fact]
@@ -267,6 +272,12 @@ public class KitchenJobTests
         Put(copy, new Vector3(-3.8f, 12, 0));
         Assert.True(copy.GetComponent<SpriteRenderer>().enabled);
         Assert.Equal(3, basket.childCount);
+        // The eleventh grabbed one takes the place of the oldest, the orange.
+        for (int i = 0; i < 9; i++)
+            Put(basket.GetChild(basket.childCount - 1).gameObject, new Vector3(-3.8f + 0.2f * i, 11, 0));
+        Play.Frames(1);
+        Assert.True(orange == null && copy != null);
+        Assert.Equal(11, basket.childCount);
     }
 
     [Fact]

@@ -102,11 +102,15 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void J14_TimerOn_ShowsTheTimer_CountingDownFrom15Minutes()
+    public void J14_TheAdThatOpensALevel_ShowsTheTimer_CountingDownFrom15Minutes()
     {
         Play.Start();
+        Play.Visit("Floor3");
         Timer timer = Singleton<Timer>.Instance;
-        timer.TimerOn();
+        Level.Ad(true, ShowResult.Skipped, "PlayAdButton");
+        Play.Wait(1.2f);
+        Assert.Equal(new Vector3(-515, -432, 0), timer.transform.Find("Timer").localPosition);
+        Level.Ad(true, ShowResult.Finished, "PlayAdButton");
         Play.Wait(1.2f);
         Assert.Equal(new Vector3(-515, -339, 0), timer.transform.Find("Timer").localPosition);
         Assert.StartsWith("14:5", timer.timeText.text);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Advertisements;
 using Xunit;
 
 // The rules the level jobs rest on.
@@ -68,11 +69,12 @@ public class LevelRuleTests
     public void Timer_WhenItsWindowEnds_LocksTheLevelAgainAndHides()
     {
         JungangJojulja jj = Play.Start();
+        Play.Visit("Floor3");
         Timer timer = Singleton<Timer>.Instance;
-        timer.TimerOn();
+        Level.Ad(true, ShowResult.Finished, "PlayAdButton");
         Play.Wait(1.2f);
         Assert.False(jj.m_Camera.curSceneLocked);
-        PlayerPrefs.SetString("AdsTimer", System.DateTime.Now.AddMinutes(-15).ToString());
+        PlayerPrefs.SetString("AdsTimer", System.DateTime.Now.AddMinutes(-16).ToString());
         Play.Wait(1.8f);
         Assert.True(jj.m_Camera.curSceneLocked && jj.SceneLockCover.activeSelf);
         Assert.Equal(new Vector3(-515, -432, 0), timer.transform.Find("Timer").localPosition);

@@ -19,6 +19,15 @@ namespace UnityEngine
         public bool CompareTag(string tag) => m_GameObject.CompareTag(tag);
         public T GetComponent<T>() => m_GameObject.GetComponent<T>();
         public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
+
+        // this object's first, then its active children's, depth first
+        public T GetComponentInChildren<T>() where T : class
+        {
+            T found = GetComponent<T>();
+            foreach (Transform child in transform)
+                if (found == null && child.gameObject.activeSelf) found = child.GetComponentInChildren<T>();
+            return found;
+        }
     }
 
     public class Behaviour : Component
