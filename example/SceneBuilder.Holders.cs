@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The holders of the first floor (x 0..11): a toy shelf and a toy cart, the wheelchair's seat, Judy,
-/// a rolling bed and an ambulance, an x-ray, a slide into a ball pool, a small house, and an adult.
-/// Characters carry the tag "Character"; the kid is a child.
+/// a rolling bed and an ambulance, a slide into a ball pool, a small house, and an adult; and the
+/// x-ray with an adult of its own on the second floor. Characters carry the tag "Character"; the kid
+/// is a child.
 /// </summary>
 public static partial class SceneBuilder
 {
@@ -12,10 +13,7 @@ public static partial class SceneBuilder
         Juingong kid = level.transform.Find("Kid").GetComponent<Juingong>();
         kid.tag = "Character";
         kid.isChild = true;
-        Juingong dad = BuildCharacter(level, "Dad", new Vector3(11, y - 1, 0));
-        dad.tag = "Character";
-        // Only the kid falls ill, as the character jobs expect.
-        dad.GetComponent<BodyData>().enabled = false;
+        BuildCharacter(level, "Dad", new Vector3(11, y - 1, 0)).tag = "Character";
 
         // A shelf that takes the teddy (by name) and has it from the start, and a cart whose basket takes any toy (by tag).
         GameObject teddy = Item<JungryuckMulchae>(level, "Teddy", new Vector3(0.5f, y + 4, 0)).gameObject;
@@ -55,20 +53,6 @@ public static partial class SceneBuilder
         Child(ambulance, "EmbulanceArea").AddComponent<BoxCollider2D>().size = new Vector2(2.5f, 1.5f);
         bed.ambulanceHolder = Child(ambulance, "AmbulanceHolder", new Vector3(0, 0, -0.5f)).transform;
 
-        // The x-ray: a character in its holder lights the picture; the plate beside it scrolls it.
-        GameObject xray = Child(level, "Xray", new Vector3(7, y + 3.5f, 0));
-        Animation xrayAnim = Clips(xray, 0.5f, "XrayOn", "XrayOff");
-        XrayControlPlan plate = Item<XrayControlPlan>(xray, "XrayPlate", new Vector3(1.5f, 0, 0));
-        plate.m_UseGravity = false;
-        plate.m_CanOrder = false;
-        plate.minY = y + 1.5f;
-        plate.anim = xrayAnim;
-        plate.xrayPlan = Child(xray, "XrayPicture", new Vector3(0, 0, 0.2f));
-        plate.xrayPlan.AddComponent<MeshRenderer>();
-        plate.adultTex = new Texture { name = "AdultXray" };
-        plate.kidsTex = new Texture { name = "KidXray" };
-        Holder<XraySnapper>(xray, "XrayHolder", new Vector3(0, -1.4f, 0.4f), new Vector2(1, 1), "Character").Xcon = plate;
-
         // The ball pool, and the slide into it: a seat waits at the top, and a new one comes after each ride.
         Pool pool = Trigger(Child(level, "BallPool", new Vector3(8, y - 1.8f, 0)), new Vector2(2.5f, 1)).AddComponent<Pool>();
         pool.m_CanOrder = false;
@@ -88,6 +72,31 @@ public static partial class SceneBuilder
         house.holderPos = Child(house.gameObject, "Inside", new Vector3(0, -0.6f, 0.2f)).transform;
         house.m_StateName = "InHouse";
         Held<ArmsUpMount>(level, "Balloon", 2.5f, y + 4.5f, MountType.Hand).gameObject.AddComponent<Balloon>();
+    }
+
+    /// <summary>
+    /// The x-ray and an adult for its adult picture, on the second floor: XrayControlPlan's limits are
+    /// world heights there (maxY 11.2 for a child, 12.3 for an adult, inside the floor's 7.5..15.5). A
+    /// character in its holder lights the picture; the plate beside it scrolls it. The plate's local y
+    /// -1.6..0.75 (the adult picture's range) lies at minY y - 0.05 to maxY y + 2.3, so the kid's (up
+    /// to 11.2) stays within its own range too; before a picture the plate keeps the inspector's maxY.
+    /// </summary>
+    static void BuildXray(GameObject level, float y)
+    {
+        BuildCharacter(level, "Dad", new Vector3(11, y - 1, 0)).tag = "Character";
+        GameObject xray = Child(level, "Xray", new Vector3(7, y + 1.55f, 0));
+        Animation xrayAnim = Clips(xray, 0.5f, "XrayOn", "XrayOff");
+        XrayControlPlan plate = Item<XrayControlPlan>(xray, "XrayPlate", new Vector3(1.5f, 0, 0));
+        plate.m_UseGravity = false;
+        plate.m_CanOrder = false;
+        plate.minY = y - 0.05f;
+        plate.maxY = y + 2.3f;
+        plate.anim = xrayAnim;
+        plate.xrayPlan = Child(xray, "XrayPicture", new Vector3(0, 0, 0.2f));
+        plate.xrayPlan.AddComponent<MeshRenderer>();
+        plate.adultTex = new Texture { name = "AdultXray" };
+        plate.kidsTex = new Texture { name = "KidXray" };
+        Holder<XraySnapper>(xray, "XrayHolder", new Vector3(0, -1.4f, 0.4f), new Vector2(1, 1), "Character").Xcon = plate;
     }
 
     static T Holder<T>(GameObject parent, string name, Vector3 position, Vector2 size, string tag) where T : SnapperHolder

@@ -86,7 +86,11 @@ public static partial class SceneBuilder
         VendingMachineButton button = Thing<VendingMachineButton>(Child(vending.gameObject, "Buttons"), "VendingButton", 0.6f, 0.3f, 0.3f, 0.3f);
         button.lightObj = Child(vending.gameObject, "Light", new Vector3(0, 0.6f, 0));
         Sprite(button.lightObj, "Light");
-        button.emitObj = Thing<VendingEatItem>(prefabs, "Snack", 0, 0, 0.4f, 0.4f).gameObject;
+        VendingEatItem snack = Thing<VendingEatItem>(prefabs, "Snack", 0, 0, 0.4f, 0.4f);
+        snack.tag = "Food";
+        Sprite(snack.gameObject, "Snack");
+        snack.EatedSprite = new Sprite { name = "SnackEaten" };
+        button.emitObj = snack.gameObject;
 
         CoffeeVendingMachine coffee = Fixed<CoffeeVendingMachine>(things, "CoffeeVendingMachine", -11.5f, y + 4.3f);
         Child(coffee.gameObject, "holder", new Vector3(0, -0.4f, 0));
@@ -106,6 +110,7 @@ public static partial class SceneBuilder
     static GameObject VendingCup(GameObject prefabs)
     {
         GameObject cup = Thing<JungryuckMulchae>(prefabs, "VendingCoffee", 0, 0, 0.4f, 0.5f).gameObject;
+        cup.tag = "Cup";
         cup.AddComponent<VendingCoffeCup>().liquid = Child(cup, "liquid", new Vector3(0, 0.167f, 0)).transform;
         return cup;
     }
@@ -127,8 +132,9 @@ public static partial class SceneBuilder
         GameObject machine = Child(things, "ToastMachine", new Vector3(-14, y + 1.6f, 0));
         machine.AddComponent<BoxCollider2D>().size = new Vector2(1, 0.6f);
         Toaster toaster = machine.AddComponent<Toaster>();
-        toaster.holderA = Child(machine, "holderA", new Vector3(-0.2f, 0.3f, 0)).transform;
-        toaster.holderB = Child(machine, "holderB", new Vector3(0.2f, 0.3f, 0)).transform;
+        // The slots and the microwave's holder lie in front of their machine, so a press takes what is in them.
+        toaster.holderA = Child(machine, "holderA", new Vector3(-0.2f, 0.3f, -0.1f)).transform;
+        toaster.holderB = Child(machine, "holderB", new Vector3(0.2f, 0.3f, -0.1f)).transform;
         // The push clip switches the toaster on and the pull clip off, through their events.
         toaster.anim = Clips(machine, ("ToasterPush", 0.5f, "SetOn"), ("ToasterPull", 0.5f, "SetOff"));
         Thing<ToastLever>(things, "ToastLever", -13.2f, y + 1.6f, 0.3f, 0.4f).toaster = toaster;
@@ -174,7 +180,7 @@ public static partial class SceneBuilder
         MicroWave microwave = oven.AddComponent<MicroWave>();
         microwave.lightImg = Child(oven, "Light").transform;
         microwave.lightImg.gameObject.SetActive(false);
-        microwave.holder = Child(oven, "holder", new Vector3(-0.2f, -0.3f, 0)).transform;
+        microwave.holder = Child(oven, "holder", new Vector3(-0.2f, -0.3f, -0.1f)).transform;
         MicrowaveDoor door = Thing<MicrowaveDoor>(oven, "MicrowaveDoor", -0.2f, 0, 1.2f, 0.9f);
         door.OnTrs = Child(door.gameObject, "Open").transform;
         door.OffTrs = Child(door.gameObject, "Closed").transform;
@@ -201,15 +207,22 @@ public static partial class SceneBuilder
         return body.gameObject.AddComponent<T>();
     }
 
-    // Cups, bottle, burgers, plates, stock, copies, toppings and the trash.
+    // Cups, bottle, burgers, plates, stock, copies, toppings and the trash. What the mouth eats or drinks
+    // carries the tag of MouthOpen's branch for it: "Food" or "Coffee", or "Cup" for the drinks that
+    // only its stay branch knows (a "Food" one would be eaten on release).
     static void Tableware(GameObject things, float y)
     {
-        Cup<ArmsUpMount>(things, "KitchenJuiceCup", -18.5f, y - 1.7f);
+        Cup<ArmsUpMount>(things, "KitchenJuiceCup", -18.5f, y - 1.7f).tag = "Food";
         CoffeeCup coffeeCup = Thing<JungryuckMulchae>(things, "CoffeeCup", -17.3f, y - 1.7f).gameObject.AddComponent<CoffeeCup>();
+        coffeeCup.tag = "Coffee";
         coffeeCup.liquid = Child(coffeeCup.gameObject, "liquid", new Vector3(0, -0.109f, 0)).transform;
         coffeeCup.liquid.gameObject.AddComponent<SpriteRenderer>();
         JuiceBottle bottle = Pourer<JuiceBottle>(things, "JuiceBottle", -16, "juiceLiquid", y - 3.5f);
         bottle.liquidColor = new Color(1, 0.6f, 0);
+        bottle.tag = "Food";
+        IceCoffeeCup ice = Thing<JungryuckMulchae>(things, "IceCoffeeCup", -1.7f, y - 1.7f).gameObject.AddComponent<IceCoffeeCup>();
+        ice.tag = "Cup";
+        ice.liquid = Child(ice.gameObject, "liquid", new Vector3(0, 0.109f, 0)).transform;
 
         Bun(things, "Bun", -14.5f, y, false);
         // Snappers before their mounts, so that a piece or food is fixed before it would fall.
@@ -223,6 +236,7 @@ public static partial class SceneBuilder
         Bun(things, "BurgerCup", -9.5f, y, false);
 
         Dishes plate = Thing<Dishes>(things, "Plate", -8.3f, y - 1.7f, 0.9f, 0.3f);
+        plate.tag = "Food";
         plate.gameObject.AddComponent<Rigidbody2D>();
         plate.gameObject.AddComponent<DishesHolder>();
         Child(plate.gameObject, "foods");
@@ -285,7 +299,7 @@ public static partial class SceneBuilder
             go.AddComponent<BurgerHolder>().isHotdog = hotdog;
         Child(go, "childHolder");
         GameObject look = Child(go, "spriteImg");
-        Child(look, "A").SetActive(false);
+        Child(look, "A").SetActive(name != "BurgerCup");
         Child(look, "B").SetActive(false);
         look.SetActive(name == "BurgerCup");
     }

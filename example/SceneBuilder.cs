@@ -195,7 +195,10 @@ public static partial class SceneBuilder
             BuildHolders(level, y);
         }
         else if (num == 1)
+        {
             BuildKitchen(level, y);
+            BuildXray(level, y);
+        }
         else if (num == 3)
             BuildHouse(level, y);
 
@@ -236,12 +239,14 @@ public static partial class SceneBuilder
     static partial void BuildHouse(GameObject level, float y);
 
     /// <summary>
-    /// Things that slide on after a fling: a rollerboard and a wheelchair on the floor, a trail toy
-    /// on its track above them.
+    /// Things that slide on after a fling: a rollerboard, a sliding chair, a tool base and a wheelchair
+    /// on the floor, a trail toy on its track above them.
     /// </summary>
     static void BuildToys(GameObject level, float y)
     {
         Item<RollerBoard>(level, "RollerBoard", new Vector3(-15, y - 1.5f, 0)).IsCanSlide = true;
+        Item<SlidingChair>(level, "SlidingChair", new Vector3(-13, y - 1, 0)).IsCanSlide = true;
+        Item<ToolBase>(level, "ToolBase", new Vector3(-11.5f, y - 1, 0)).IsCanSlide = true;
 
         WheelChair chair = Item<WheelChair>(level, "WheelChair", new Vector3(-18, y - 1, 0));
         chair.IsCanSlide = true;

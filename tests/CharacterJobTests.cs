@@ -2,7 +2,8 @@ using ExpressionType = CharacterFacialExpressions.ExpressionType;
 using UnityEngine;
 using Xunit;
 
-// J18-J27: the kid on the first floor, handed things like a player does. The kid falls ill 2 s in.
+// J18-J27: the kid on the first floor, handed things like a player does. The kid falls ill 2 s in, and so
+// does Dad beside it; the panel's kid is fed in the kitchen.
 public class CharacterJobTests
 {
     [Fact]
@@ -41,6 +42,15 @@ public class CharacterJobTests
         Assert.Equal(new Color(0.8f, 0.5f, 0.2f), kid.m_Face.m_FaceRenderer.color);
         Play.Wait(1);
         Assert.Equal(ExpressionType.Neutral, kid.m_Face.m_Current);
+
+        kid = Character.InKitchen();
+        Kitchen.Tap(Kitchen.F("VendingButton"));
+        Play.Wait(1.8f);
+        GameObject snack = Kitchen.F("VendingMachine").transform.Find("holder").GetChild(0).gameObject;
+        Kitchen.Put(snack, kid.transform.Find("Head/Mouth").position);
+        Play.Wait(0.45f);
+        Assert.Equal("SnackEaten", Kitchen.Look(snack));
+        Assert.Same(kid.handTrigger.transform, snack.transform.parent);
     }
 
     [Fact]
@@ -59,6 +69,12 @@ public class CharacterJobTests
         float left = liquid.localScale.y;
         Play.Frames(10);
         Assert.Equal(left, liquid.localScale.y);
+
+        kid = Character.InKitchen();
+        Kitchen.Carry(Kitchen.F("JuiceBottle"), kid.transform.Find("Head/Mouth").position, Kitchen.Spout);
+        Play.Frames(10);
+        Assert.Equal(ExpressionType.Open, kid.m_Face.m_Current);
+        Assert.Single(Play.Sounds, "Drink");
     }
 
     [Fact]
@@ -113,6 +129,11 @@ public class CharacterJobTests
         Assert.Null(Play.Find("BandageB"));
         Assert.Contains("Healing", Play.Sounds);
         Assert.Equal(ExpressionType.Smile, kid.m_Face.m_Current);
+
+        Transform dad = Play.Find("Dad").transform;
+        Play.CarryRight(Character.At("FootBandage"), dad.Find("RightLeg2/RightFoot").position);
+        Play.Frames(1);
+        Assert.NotNull(dad.Find("RightLeg2/BandageFoot"));
     }
 
     [Fact]
@@ -159,6 +180,14 @@ public class CharacterJobTests
         Assert.Equal(home.y, syringe.transform.position.y, 3);
         Assert.Equal("Floor1", syringe.transform.parent.name);
         Assert.Equal(Quaternion.identity, syringe.transform.GetChild(0).rotation);
+
+        BodyData dad = Play.Find("Dad").GetComponent<BodyData>();
+        // The kid's smile ends first: a press on the syringe before that throws.
+        Play.Wait(0.1f);
+        Assert.True(dad.isPatient);
+        Play.CarryRight(home, dad.transform.position + new Vector3(0, 1.5f, 0));
+        Play.Wait(1.05f);
+        Assert.False(dad.isPatient);
     }
 
     [Fact]
@@ -226,5 +255,18 @@ static class Character
     public static void Give(string item, string target)
     {
         Play.Drag(At(item), At(target));
+    }
+
+    /// <summary>
+    /// Goes to the kitchen, drags the selection panel's kid out into it and closes the panel.
+    /// </summary>
+    public static Juingong InKitchen()
+    {
+        Play.Visit("Floor2");
+        Juingong kid = Play.Find("PanelKid").GetComponent<Juingong>();
+        Level.Out(kid, new Vector2(960, 450));
+        Play.Tap(At("CharSelectionButton"));
+        Play.Sounds.Clear();
+        return kid;
     }
 }

@@ -190,6 +190,16 @@ public class CoreJobTests
         Play.Release(chair.transform.position);
         Assert.True(chair.GetComponent<Animation>().IsPlaying("WheelchairIdle"));
         Assert.Equal(new[] { "TouchMetal", "TouchUpWheelChair" }, Play.Sounds.FindAll(s => s.StartsWith("Touch")));
+
+        foreach (string name in new[] { "SlidingChair", "ToolBase" })
+        {
+            Transform toy = Play.Find(name).transform;
+            at = Play.Screen(toy.position);
+            Mouse.Drag(at, at + new Vector2(160, 0));
+            released = toy.position.x;
+            Play.Wait(3);
+            Assert.InRange(toy.position.x - released, 2.5f, 4f);
+        }
     }
 
     [Fact]

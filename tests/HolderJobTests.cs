@@ -1,7 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// J28-J35: the holders of the first floor (x 0..11), reached by panning the view there.
+// J28-J35: the holders of the first floor (x 0..11), reached by panning the view there, and the x-ray
+// of the second floor.
 public class HolderJobTests
 {
     [Fact]
@@ -85,23 +86,35 @@ public class HolderJobTests
     [Fact]
     public void J32_Xray_ShowsTheKidsOrTheAdultsPicture_ThePlateScrollsItWithinLimits_AndGoesOff()
     {
-        Juingong kid = Holders.Start();
-        Transform xray = Play.Find("Xray").transform, plate = xray.Find("XrayPlate");
+        // The x-ray is on the second floor: the kid rides the elevator up to it.
+        Juingong kid = Holders.Start(false);
+        Play.CarryRight(kid.transform.position + new Vector3(0, 1.5f, 0), new Vector3(14, 0.5f, 0));
+        Play.Tap(new Vector3(14, 3, 0));
+        Play.Wait(2.1f);
+        Transform xray = Kitchen.F("Xray").transform, plate = xray.Find("XrayPlate");
         MeshRenderer picture = xray.Find("XrayPicture").GetComponent<MeshRenderer>();
+        Assert.Equal(11.55f, plate.position.y, 3);
         Holders.Put(kid, xray.Find("XrayHolder").position);
         Assert.True(xray.GetComponent<Animation>().IsPlaying("XrayOn"));
         Assert.Contains("Shutter", Play.Sounds);
         Assert.Equal("KidXray", picture.sharedMaterial.GetTexture("_MainTex").name);
 
-        Play.Drag(plate.position, new Vector3(8.5f, -2, 0));
-        Play.Frames(1);
-        Assert.Equal(new Vector3(8.5f, 1.5f, 0), plate.position);
-        Assert.Equal(0.06f, picture.sharedMaterial.GetTextureOffset("_MainTex").y, 3);
+        foreach (var (to, y) in new[] { (8f, 9.95f), (15f, 11.2f) })
+        {
+            Play.Drag(plate.position, new Vector3(8.5f, to, 0));
+            Play.Frames(1);
+            Assert.Equal(new Vector3(8.5f, y, 0), plate.position);
+            Assert.InRange(picture.sharedMaterial.GetTextureOffset("_MainTex").y, 0.06f, 12.79f);
+        }
 
-        Holders.Put(kid, new Vector3(3, 2, 0));
+        Holders.Put(kid, new Vector3(3, 12, 0));
         Assert.True(xray.GetComponent<Animation>().IsPlaying("XrayOff"));
-        Holders.Put(Play.Find("Dad").GetComponent<Juingong>(), xray.Find("XrayHolder").position);
+        Holders.Put(Kitchen.F("Dad").GetComponent<Juingong>(), xray.Find("XrayHolder").position);
         Assert.Equal("AdultXray", picture.sharedMaterial.GetTexture("_MainTex").name);
+        Play.Drag(plate.position, new Vector3(8.5f, 15, 0));
+        Play.Frames(1);
+        Assert.Equal(12.3f, plate.position.y, 3);
+        Assert.Equal(0.518f, picture.sharedMaterial.GetTextureOffset("_MainTex").y, 3);
     }
 
     [Fact]

@@ -6,7 +6,7 @@ using static Kitchen;
 public class KitchenJobTests
 {
     [Fact]
-    public void J36_ToastOnTheToaster_CooksAfterThePushClipAnd2s_AndPopsUp()
+    public void J36_ToastOnTheToaster_CooksAfterThePushClipAnd2s_PopsUp_AndIsTakenOut()
     {
         Start();
         GameObject toast = F("Toast");
@@ -22,6 +22,8 @@ public class KitchenJobTests
         Assert.Equal("CookedToast", Look(toast));
         Assert.False(toaster.isOn);
         Assert.Equal(new[] { "ToaterDown", "ToasterUp" }, Play.Sounds.FindAll(s => s.StartsWith("Toa")));
+        Put(toast, new Vector3(-12.5f, 12.5f, 0));
+        Assert.Equal(-12.5f, toast.transform.position.x, 3);
     }
 
     [Fact]
@@ -45,7 +47,7 @@ public class KitchenJobTests
     }
 
     [Fact]
-    public void J38_FoodInTheClosedMicrowave_CooksIn2s_WithSteam_ThenTheDoorOpens()
+    public void J38_FoodInTheClosedMicrowave_CooksIn2s_WithSteam_ThenTheDoorOpens_AndItIsTakenOut()
     {
         Start();
         MicroWave oven = F("MicroWave").GetComponent<MicroWave>();
@@ -69,6 +71,8 @@ public class KitchenJobTests
         Tap(oven.microButton.gameObject);
         Play.Wait(2.1f);
         Assert.Equal(1, pizza.transform.childCount);
+        Put(pizza, new Vector3(-3, 12.5f, 0));
+        Assert.NotSame(oven.holder, pizza.transform.parent);
     }
 
     [Fact]
@@ -200,6 +204,7 @@ public class KitchenJobTests
         Assert.Equal(new Vector3(0, 0.75f, -0.05f), cheese.transform.localPosition);
         Assert.Same(bun.transform.Find("childHolder"), cheese.transform.parent);
         Assert.True(bun.transform.Find("spriteImg").gameObject.activeSelf);
+        Assert.True(bun.transform.Find("spriteImg/A").gameObject.activeSelf);
         Assert.Equal(1.2f, bun.GetComponent<BoxCollider2D>().size.y, 3);
         Put(patty, patty.transform.position + new Vector3(2, 0, 0));
         Assert.Equal(new Vector3(0, 0.5f, 0), patty.transform.localPosition);
@@ -338,10 +343,14 @@ static class Kitchen
     // Jugs are held by their body, below the spout their pouring ray starts from.
     public static readonly Vector3 Spout = new Vector3(0, -0.3f, 0);
 
+    /// <summary>
+    /// The second floor, once its Dad (by the x-ray) has fallen ill, so that only the kitchen's sounds follow.
+    /// </summary>
     public static void Start()
     {
         Play.Start();
         Play.Visit("Floor2");
+        Play.Wait(1.1f);
         Play.Sounds.Clear();
     }
 

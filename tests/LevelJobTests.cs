@@ -37,10 +37,7 @@ public class LevelJobTests
         JungangJojulja jj = Play.Start();
         Play.Frames(1);
         GameObject ball = Play.Find("Ball");
-        Mouse.Drag(Play.Screen(ball.transform.position), new Vector2(1900, 300), false);
-        Play.Wait(1.5f);
-        Play.Move(new Vector3(14, -1, 0));
-        Play.Release(new Vector3(14, -1, 0));
+        Play.CarryRight(ball.transform.position, new Vector3(14, -1, 0));
         Assert.Same(jj.Elevator.rigHolder, ball.transform.parent);
 
         Play.Tap(new Vector3(14, 3, 0));

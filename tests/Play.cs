@@ -80,6 +80,18 @@ public static class Play
         Engine.Step(Program.FrameTime);
     }
 
+    /// <summary>
+    /// Presses at from and holds the pointer at the screen's right edge, which scrolls the view to the
+    /// level's right end, then releases at to.
+    /// </summary>
+    public static void CarryRight(Vector3 from, Vector3 to)
+    {
+        Mouse.Drag(Screen(from), new Vector2(1900, 300), false);
+        Wait(1.5f);
+        Move(to);
+        Release(to);
+    }
+
     public static void Frames(int n)
     {
         for (int i = 0; i < n; i++)
