@@ -75,15 +75,16 @@ public static partial class SceneBuilder
     }
 
     /// <summary>
-    /// The x-ray and an adult for its adult picture, on the second floor: XrayControlPlan's limits are
-    /// world heights there (maxY 11.2 for a child, 12.3 for an adult, inside the floor's 7.5..15.5). A
-    /// character in its holder lights the picture; the plate beside it scrolls it. The plate's local y
-    /// -1.6..0.75 (the adult picture's range) lies at minY y - 0.05 to maxY y + 2.3, so the kid's (up
-    /// to 11.2) stays within its own range too; before a picture the plate keeps the inspector's maxY.
+    /// The x-ray and an adult for its adult picture (one that never falls ill), on the second floor:
+    /// XrayControlPlan's limits are world heights there (maxY 11.2 for a child, 12.3 for an adult,
+    /// inside the floor's 7.5..15.5). A character in its holder lights the picture; the plate beside it
+    /// scrolls it. The plate's local y -1.6..0.75 (the adult picture's range) lies at minY y - 0.05 to
+    /// maxY y + 2.3, so the kid's (up to 11.2) stays within its own range too; before a picture the plate
+    /// keeps the inspector's maxY.
     /// </summary>
     static void BuildXray(GameObject level, float y)
     {
-        BuildCharacter(level, "Dad", new Vector3(11, y - 1, 0)).tag = "Character";
+        BuildCharacter(level, "Dad", new Vector3(11, y - 1, 0), false).tag = "Character";
         GameObject xray = Child(level, "Xray", new Vector3(7, y + 1.55f, 0));
         Animation xrayAnim = Clips(xray, 0.5f, "XrayOn", "XrayOff");
         XrayControlPlan plate = Item<XrayControlPlan>(xray, "XrayPlate", new Vector3(1.5f, 0, 0));

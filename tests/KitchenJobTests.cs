@@ -343,14 +343,10 @@ static class Kitchen
     // Jugs are held by their body, below the spout their pouring ray starts from.
     public static readonly Vector3 Spout = new Vector3(0, -0.3f, 0);
 
-    /// <summary>
-    /// The second floor, once its Dad (by the x-ray) has fallen ill, so that only the kitchen's sounds follow.
-    /// </summary>
     public static void Start()
     {
         Play.Start();
         Play.Visit("Floor2");
-        Play.Wait(1.1f);
         Play.Sounds.Clear();
     }
 
