@@ -128,8 +128,7 @@ public static partial class SceneBuilder
             SandHolder(piece.gameObject.AddComponent<SandCastleHolder>());
         }
 
-        // Cleaning: a duster and a towel, then the mop and its bucket, the bucket last, as the mop
-        // heeds only the last thing its head touches.
+        // Cleaning: a duster and a towel, then the bucket and its mop.
         SmallMappe duster = Item<SmallMappe>(level, "Duster", new Vector3(-6, y - 1.4f, 0));
         duster.mappeImg = Child(duster.gameObject, "DusterImage").transform;
         duster.dustPtc = Ptc(duster.gameObject, "Dust");
@@ -137,6 +136,8 @@ public static partial class SceneBuilder
         duster.m_MusicSound = new AudioClip("Dusting", 1);
         Towel towel = Item<Towel>(level, "Towel", new Vector3(-5, y - 1.4f, 0));
         towel.ptc = Ptc(towel.gameObject, "Spray");
+        Bucket bucket = Thing<Bucket>(level, "Bucket", -13.5f, y - 1.6f, 1.2f, 1);
+        bucket.liquidTrs = Child(bucket.gameObject, "BucketWater", new Vector3(0, -0.4f, 0)).transform;
         Mappe mop = Thing<Mappe>(level, "Mop", -7.2f, y, 0.5f, 3);
         mop.headTrs = Child(mop.gameObject, "MopHead", new Vector3(0, -1.3f, 0)).transform;
         mop.headDry = Shown(mop.headTrs.gameObject, "DryHead", true);
@@ -144,8 +145,6 @@ public static partial class SceneBuilder
         mop.liquidA = Ptc(mop.headTrs.gameObject, "MopDrops");
         mop.gameObject.AddComponent<AudioSource>();
         mop.m_MusicSound = new AudioClip("MopDrip", 1);
-        Bucket bucket = Thing<Bucket>(level, "Bucket", -13.5f, y - 1.6f, 1.2f, 1);
-        bucket.liquidTrs = Child(bucket.gameObject, "BucketWater", new Vector3(0, -0.4f, 0)).transform;
     }
 
     static Transform Shown(GameObject parent, string name, bool active)

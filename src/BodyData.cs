@@ -30,8 +30,8 @@ public class BodyData : MonoBehaviour {
 	public int charType;
 
 	/// <summary>
-	/// Healthy until a disease or a bandage sets it. DoHealing only clears the head tint for the
-	/// four disease values.
+	/// Healthy until a disease, or a bandage on a healthy character, sets it. DoHealing only clears
+	/// the head tint for the four disease values.
 	/// </summary>
 	DiseasesTypes				curDiseaseType = DiseasesTypes.Healthy;
 
@@ -308,9 +308,8 @@ public class BodyData : MonoBehaviour {
 
 		curBandageList.Add(newBandage.transform);
 		JungangJojulja._Instance.m_Particles.CreateParticle(ParticleJongryu.ClothesWear, parent.transform.position + new Vector3(0,0,-0.2f), 2f);
-		// A bandage overwrites any active disease type. A later DoHealing will then skip the tint
-		// reset and leave isPatient true.
-		curDiseaseType = DiseasesTypes.Bandage;
+		// A bandage keeps an active disease, so a later DoHealing still cures it.
+		if(!isPatient) curDiseaseType = DiseasesTypes.Bandage;
 		juingong.PlayFacialMomentExpression(ExpressionType.Frown);
 		JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.Swing);
 	}
@@ -334,7 +333,7 @@ public class BodyData : MonoBehaviour {
 		
 		curBandageList.Add(newBandage.transform);
 		JungangJojulja._Instance.m_Particles.CreateParticle(ParticleJongryu.ClothesWear, parent.transform.position + new Vector3(0,0,-0.2f), 2f);
-		curDiseaseType = DiseasesTypes.Bandage;
+		if(!isPatient) curDiseaseType = DiseasesTypes.Bandage;
 		juingong.PlayFacialMomentExpression(ExpressionType.Frown);
 		JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.Swing);
 	}
@@ -352,7 +351,7 @@ public class BodyData : MonoBehaviour {
 		// The particle is placed at the new bandage's world position rather than the parent's,
 		// since head and eye offsets sit away from the parent pivot.
 		JungangJojulja._Instance.m_Particles.CreateParticle(ParticleJongryu.ClothesWear, newBandage.transform.position + new Vector3(0,0,-0.2f), 2f);
-		curDiseaseType = DiseasesTypes.Bandage;
+		if(!isPatient) curDiseaseType = DiseasesTypes.Bandage;
 		juingong.PlayFacialMomentExpression(ExpressionType.Frown);
 		JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.Swing);
 	}
@@ -368,7 +367,7 @@ public class BodyData : MonoBehaviour {
 		
 		curBandageList.Add(newBandage.transform);
 		JungangJojulja._Instance.m_Particles.CreateParticle(ParticleJongryu.ClothesWear, newBandage.transform.position + new Vector3(0,0,-0.2f), 2f);
-		curDiseaseType = DiseasesTypes.Bandage;
+		if(!isPatient) curDiseaseType = DiseasesTypes.Bandage;
 		juingong.PlayFacialMomentExpression(ExpressionType.Frown);
 		JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.Swing);
 	}

@@ -27,8 +27,7 @@ public class Mappe : ArmsUpMount
 
 		Ray ray = new Ray (transform.position, new Vector3(0,0,-1));
 
-		// Casts a radius-1 circle at the mop head. The flag follows only the last hit, so a bucket
-		// counts only if it is the final collider returned.
+		// Casts a radius-1 circle at the mop head. The first bucket among the hits sets the flag.
 		RaycastHit2D[] hit = Physics2D.CircleCastAll(headTrs.position, 1, Vector2.zero, 20);
 		for (int i=0 ; i<hit.Length ; i++)
 		{
@@ -36,6 +35,7 @@ public class Mappe : ArmsUpMount
 			{
 				curBucket = hit[i].collider.transform;
 				isInbucketIng = true;
+				break;
 			}else{
 				isInbucketIng = false;
 			}

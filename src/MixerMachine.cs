@@ -13,6 +13,7 @@ public class MixerMachine : BaneungMulchae
 	public override void ActionUp (Vector3 mousePosition)
 	{
 		isStaying = false;
+		isOnCup = false;
 		base.ActionUp (mousePosition);
 	}
 	/// <summary>

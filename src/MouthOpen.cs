@@ -306,7 +306,8 @@ public class MouthOpen : JuingongTrigger {
 		} else {
 			
 			// Non-drink items reset the face to Neutral unless the tracked food is still being
-			// held.
+			// held, or the item is one the character won't eat, which keeps its Mad face.
+			if(c.GetComponent<CanEatFood>() != null && c.GetComponent<CanEatFood>().CanEat(m_Character) == false) return;
 			if(m_Food == null)
 			{
 				m_Character.PlayFacialExpressionFast(ExpressionType.Neutral);

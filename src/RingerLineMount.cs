@@ -13,8 +13,9 @@ public class RingerLineMount : ArmsUpMount
 		base.ActionStay(mousePosition);
 		Ray ray = new Ray(base.transform.position, new Vector3(0f, 0f, -1f));
 		// With zero direction this behaves as an overlap test of radius 1. If several packs are
-		// hit, the last one found wins.
+		// hit, the last one found wins; with none, no pack is kept.
 		RaycastHit2D[] array = Physics2D.CircleCastAll(base.transform.position, 1f, Vector2.zero, 20f);
+		this.curRingerPack = null;
 		for (int i = 0; i < array.Length; i++)
 		{
 			if (array[i].collider.transform.GetComponent<RingerPack>() != null)
@@ -27,8 +28,7 @@ public class RingerLineMount : ArmsUpMount
 	public override void ActionUp(Vector3 mousePosition)
 	{
 		base.ActionUp(mousePosition);
-		// curRingerPack is never cleared once set. Releasing after moving away from the pack still
-		// attaches the line to the last pack touched.
+		// curRingerPack is the pack near the line on the last drag frame.
 		if (this.curRingerPack != null)
 		{
 			JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.RingerPacKLine);

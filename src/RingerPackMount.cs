@@ -14,9 +14,9 @@ public class RingerPackMount : ArmsUpMount
 	{
 		base.ActionStay(mousePosition);
 		Ray ray = new Ray(base.transform.position, new Vector3(0f, 0f, -1f));
-		// Overlap of radius 1. The last pack hit is remembered and kept even after moving away
-		// from it.
+		// Overlap of radius 1. The last pack hit is remembered, until a frame away from any pack.
 		RaycastHit2D[] array = Physics2D.CircleCastAll(base.transform.position, 1f, Vector2.zero, 20f);
+		this.curRingerPack = null;
 		for (int i = 0; i < array.Length; i++)
 		{
 			if (array[i].collider.transform.GetComponent<RingerPack>() != null)

@@ -79,7 +79,8 @@ public class SnapperHolder : BaneungMulchae
 
         Snapper s = c.GetComponent<Snapper>();
 
-        if (s == null || !s.m_Pressed)
+        // While holding one object, another dragged through and out leaves the holder as it is.
+        if (s == null || !s.m_Pressed || (m_HoldingObject && s != m_SnapObject))
             return;
 
         RemoveSnapDelegate(s);

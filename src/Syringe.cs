@@ -138,7 +138,7 @@ public class Syringe : ArmsUpMount
 
         // The parent is restored only when the 0.4 s tween finishes. Healing and expressions below
         // run while the tween moves.
-        var holder = TweenPosition.Begin(this.gameObject, 0.4f, pickedPos);
+        var holder = TweenPosition.Begin(this.gameObject, 0.4f, transform.parent.InverseTransformPoint(pickedPos));
 
         EventDelegate.Set(holder.onFinished, () =>
         {

@@ -140,9 +140,9 @@ public class Thermometer : ArmsUpMount
 
         yield return new WaitForSeconds(animTimeLen / 2f);
 
-        // Twenty steps: i runs from 0 to 19, so the last step passes 19, not 20, for both the text
-        // and the bar height.
-        for (int i = 0; i < 20; i++)
+        // Twenty-one steps: i runs from 0 to 20, so the last step shows the whole temperature, in
+        // both the text and the bar height.
+        for (int i = 0; i <= 20; i++)
         {
             float upImgLen = HelperMethods.Remap(i, 0, 20, 0, 4 * HelperMethods.Remap(characterTemper, 10, 45, 0, 1));
             float remappedTemper = HelperMethods.Remap(i, 0, 20, 0, characterTemper);
@@ -151,7 +151,7 @@ public class Thermometer : ArmsUpMount
             // between devices.
             theromometerUI.transform.GetChild(1).GetComponent<TextMesh>().text = remappedTemper.ToString() + "ºC";
             theromometerUI.transform.GetChild(0).transform.localScale = new Vector3(1, upImgLen, 1);
-            // Each wait is 1/40 of the clip, so the fill spans the clip's second half.
+            // Each wait is 1/40 of the clip, so the fill spans about the clip's second half.
             yield return new WaitForSeconds(animTimeLen / 2f / 20f);
         }
 
@@ -161,7 +161,7 @@ public class Thermometer : ArmsUpMount
 
         Destroy(theromometerUI);
 
-        var holder = TweenPosition.Begin(this.gameObject, 0.4f, pickedPos);
+        var holder = TweenPosition.Begin(this.gameObject, 0.4f, transform.parent.InverseTransformPoint(pickedPos));
 
         EventDelegate.Set(holder.onFinished, () =>
         {

@@ -48,7 +48,7 @@ public class TubeToy : ArmsUpMount {
                 {
                     transform.parent = JungangJojulja._Instance.sceneJojulja.GetCurLevelTransform();
                 }, 1f);
-
+                break;
             }
         }
     }

@@ -161,6 +161,8 @@ public class CharacterJobTests
     {
         Juingong kid = Character.Start();
         Play.Wait(2.2f);
+        // A bandage on the ill kid leaves its illness to be healed.
+        Character.Give("Bandage", "RightHand");
         GameObject syringe = Play.Find("Syringe");
         Vector3 home = syringe.transform.position;
         Play.Press(home);
@@ -204,8 +206,8 @@ public class CharacterJobTests
         TextMesh label = ui.GetChild(1).GetComponent<TextMesh>();
         Assert.Equal("2ºC", label.text);
         Play.Wait(0.7f);
-        Assert.Equal("38ºC", label.text);
-        Assert.Equal(3.8f * 6 / 7, ui.GetChild(0).localScale.y, 3);
+        Assert.Equal("40ºC", label.text);
+        Assert.Equal(4f * 6 / 7, ui.GetChild(0).localScale.y, 3);
         Play.Wait(1.5f);
         Assert.True(ui == null);
         Assert.Equal(home.y + 0.2f, thermometer.transform.position.y, 3);

@@ -57,8 +57,11 @@ public class CharacterRuleTests
     {
         Juingong kid = Character.Start();
         GameObject pepper = Play.Find("Pepper");
-        Character.Give("Pepper", "Mouth");
+        Play.Press(pepper.transform.position);
+        Play.Move(Character.At("Mouth"));
+        Play.Frames(5);
         Assert.Equal(ExpressionType.Mad, kid.m_Face.m_Current);
+        Play.Release(Character.At("Mouth"));
         Play.Wait(0.5f);
         Assert.True(pepper != null);
         Assert.Equal("Floor1", pepper.transform.parent.name);

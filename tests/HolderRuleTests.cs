@@ -42,6 +42,10 @@ public class HolderRuleTests
         Holders.Put(kid, holder.position);
         Holders.Put(dad, holder.position + new Vector3(0.7f, 0, 0));
         Assert.NotSame(holder, dad.transform.parent);
+        // Dragged out again, the refused one leaves the holder full.
+        Holders.Put(dad, new Vector3(-2, -1, 0), new Vector3(0.4f, 0, 0));
+        Holders.Put(dad, holder.position + new Vector3(0.7f, 0, 0));
+        Assert.NotSame(holder, dad.transform.parent);
 
         Holders.Put(kid, new Vector3(-5, -1, 0), new Vector3(-0.6f, 0, 0));
         Assert.NotSame(holder, kid.transform.parent);

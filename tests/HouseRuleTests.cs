@@ -74,7 +74,7 @@ public class HouseRuleTests
     }
 
     [Fact]
-    public void J58_ToyReleasedLowOnAStack_GoesOnItsTop_AndOneReleasedOverNothingStaysOnTheLevel()
+    public void J58_ToyReleasedLowOnAStack_GoesOnItsTop_OneOverTwoOnTheFirst_AndOneOverNothingStaysOnTheLevel()
     {
         House.Start();
         Transform a = House.T("TubeA"), b = House.T("TubeB"), c = House.T("TubeC");
@@ -84,6 +84,12 @@ public class HouseRuleTests
         Play.Drag(c.position, a.position - new Vector3(0, 0.5f, 0));
         Assert.Same(b, c.parent);
         Assert.Equal(new Vector3(0, 0.5f, -0.05f), c.localPosition);
+
+        // One released where two free toys overlap goes on the first.
+        Play.Drag(c.position, a.position + new Vector3(0.8f, 0, 0));
+        Play.Drag(b.position, a.position + new Vector3(0.4f, 0, 0));
+        Assert.Same(a, b.parent);
+        Assert.Equal("Floor4", c.parent.name);
     }
 
     [Fact]
@@ -122,11 +128,22 @@ public class HouseRuleTests
     }
 
     [Fact]
-    public void J61_BagReleasedAwayFromThePack_TintsNothing_AndStays()
+    public void J61_BagAndLineReleasedAwayFromThePack_ChangeNothing_AndStay()
     {
         House.Start();
         Play.Drag(House.T("ColorBag").position, new Vector3(-16, 31, 0));
         Assert.NotNull(Play.Find("ColorBag"));
+        // Passing by the pack first changes nothing either.
+        Vector3 below = House.T("DripPack").position - new Vector3(0, 1.4f, 0), away = new Vector3(-12, 31, 0);
+        foreach (string name in new[] { "ColorBag", "DripLine" })
+        {
+            Play.Press(House.T(name).position);
+            Play.Move(below);
+            Play.Move(away);
+            Play.Release(away);
+            Assert.NotNull(Play.Find(name));
+        }
         Assert.Equal(Color.white, House.Get<SpriteRenderer>("RingerA").color);
+        Assert.False(House.On("RingerLine"));
     }
 }

@@ -141,6 +141,9 @@ public class KitchenJobTests
         Assert.True(animator.GetBool("flowing"));
         Assert.Equal(0.1f, cup.Find("liquid").localScale.y, 2);
         Assert.True(cup.Find("liquid/liquid").GetComponent<SpriteRenderer>().color.g < 0.9f);
+        Play.Release(cup.position);
+        Play.Frames(1);
+        Assert.False(animator.GetBool("flowing"));
     }
 
     [Fact]
