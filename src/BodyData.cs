@@ -216,9 +216,9 @@ public class BodyData : MonoBehaviour {
 		// disease, because rolls of 0 leave isPatient false.
 		if(!isPatient && curIncreasingTime > triggerTime)
 		{
-			// Random.Range(0,4) yields 0..3, so case 4 (VirusD) is never reached from here and 0
-			// means no illness this frame.
-			int randChange = Random.Range(0,4);
+			// Random.Range(0,5) yields 0..4: 1 to 4 pick a disease, and 0 means no illness this
+			// frame.
+			int randChange = Random.Range(0,5);
 			switch(randChange)
 			{
 			case 1:

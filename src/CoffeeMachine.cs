@@ -20,13 +20,13 @@ public class CoffeeMachine : BaneungMulchae
         base.ActionDown(mousePosition);
         if (isOpen)
         {
-            JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.MicrowaveOpen);
+            JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.MicrowaveClose);
             isOpen = false;
             StartCoroutine(CloseCo());
         }
         else
         {
-            JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.MicrowaveClose);
+            JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.MicrowaveOpen);
             isOpen = true;
             StartCoroutine(OpenCo());
         }

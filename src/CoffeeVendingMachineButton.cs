@@ -12,7 +12,7 @@ public class CoffeeVendingMachineButton : BaneungMulchae
     /// </summary>
     public override void ActionDown(Vector3 mousePosition)
     {
-        base.ActionUp(mousePosition);
+        base.ActionDown(mousePosition);
         gameObject.transform.parent.parent.GetComponent<CoffeeVendingMachine>().EmitObject(emitObj);
     }
 }

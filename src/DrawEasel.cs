@@ -51,7 +51,7 @@ public class DrawEasel : BaneungMulchae
         curTouchPosition = Camera.main.ScreenToWorldPoint(touchPosition);
         Ray TPRay = new Ray(curTouchPosition, new Vector3(0, 0, 1));
         RaycastHit2D hit = Physics2D.GetRayIntersection(TPRay, 1000);
-        if (hit.collider != null && hit.collider.GetComponent<DrawEasel>() != null)
+        if (hit.collider != null && hit.collider.GetComponent<DrawEasel>() == this)
         {
             if (!isFirstPoint)
             {

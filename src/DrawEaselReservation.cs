@@ -44,8 +44,8 @@ public class DrawEaselReservation : BaneungMulchae
         curTouchPosition = Camera.main.ScreenToWorldPoint(touchPosition);
         Ray TPRay = new Ray(curTouchPosition, new Vector3(0, 0, 1));
         RaycastHit2D hit = Physics2D.GetRayIntersection(TPRay,1000);
-        // Only a hit on this component type counts, so strokes stay on this kind of easel.
-        if (hit.collider != null && hit.collider.GetComponent<DrawEaselReservation>() != null)
+        // Only a hit on this easel counts, so strokes stay on it.
+        if (hit.collider != null && hit.collider.GetComponent<DrawEaselReservation>() == this)
         {
             if (!isFirstPoint)
             {

@@ -11,12 +11,11 @@ public class MicroWave : MonoBehaviour
 	public Transform holder;
 
 	/// <summary>
-	/// Cooking starts only while the door is closed. Pressing again during the 2 second cycle
-	/// starts an overlapping cycle.
+	/// Cooking starts only while the door is closed, and not again during the 2 second cycle.
 	/// </summary>
 	public void DoMicrowave()
 	{
-		if(!microWaveDoor.isOpen)
+		if(!microWaveDoor.isOpen && !isOn)
 		StartCoroutine(DoMicrowaveCo());
 	}
 

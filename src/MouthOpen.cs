@@ -328,6 +328,7 @@ public class MouthOpen : JuingongTrigger {
 		// Leaving cancels the pending eat or mount (also one already done, for an item that goes on
 		// to a hand or back to its place), so a later release elsewhere does nothing here.
 		if(c.CompareTag("MouthItem")) c.GetComponent<EdongMulchae>().RemoveEvent(ActionType.Up, this.gameObject);
+		if(c.CompareTag("Cup")) soundOn = false;
 		if(c.CompareTag("Food") == false && c.CompareTag("Coffee") == false) return;
 		soundOn = false;
 		EdongMulchae emu = c.GetComponent<EdongMulchae>();

@@ -19,11 +19,9 @@ public class VendingCoffeCup : BaneungMulchae {
 
     public void FillUp()
     {
-        // Limits are checked before each step, so the level can overshoot by up to 0.01. For
-        // example, from 0.217 it goes to 0.227.
         if(liquid.localPosition.y < maxY)
         {
-            liquid.localPosition = new Vector3(liquid.localPosition.x, liquid.localPosition.y + 0.01f, liquid.localPosition.z);
+            liquid.localPosition = new Vector3(liquid.localPosition.x, Mathf.Min(liquid.localPosition.y + 0.01f, maxY), liquid.localPosition.z);
         }
     }
 
@@ -33,7 +31,7 @@ public class VendingCoffeCup : BaneungMulchae {
 
         if (liquid.localPosition.y > minY)
         {
-            liquid.localPosition = new Vector3(pos.x, pos.y - 0.01f, pos.z);
+            liquid.localPosition = new Vector3(pos.x, Mathf.Max(pos.y - 0.01f, minY), pos.z);
         }
     }
 

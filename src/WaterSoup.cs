@@ -11,12 +11,12 @@ public class WaterSoup : BaneungMulchae {
     public override void ActionDown(Vector3 mousePosition)
     {
         JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.ReserVationPaper);
+        StopAllCoroutines();
         StartCoroutine(EmitPtc());
     }
 
     /// <summary>
-    /// Each tap plays particles for 1 s. A tap during that time restarts the Play and the earlier
-    /// Stop still fires.
+    /// Each tap plays particles for 1 s. A tap during that time starts the second over.
     /// </summary>
     IEnumerator EmitPtc()
     {

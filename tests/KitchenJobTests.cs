@@ -90,7 +90,7 @@ public class KitchenJobTests
         Tap(machine.gameObject);
         Play.Wait(2.8f);
         Assert.False(machine.isFilled);
-        Assert.Equal(new[] { "CoffeeBean", "MicrowaveClose", "MicrowaveOpen", "CoffeeMachine", "WaterPouring" }, Play.Sounds.GetRange(0, 5));
+        Assert.Equal(new[] { "CoffeeBean", "MicrowaveOpen", "MicrowaveClose", "CoffeeMachine", "WaterPouring" }, Play.Sounds.GetRange(0, 5));
 
         d = Carry(jug, liquid.parent.position - new Vector3(0, 0.1f, 0), Spout);
         Play.Frames(10);
@@ -174,7 +174,7 @@ public class KitchenJobTests
         Transform liquid = holder.GetChild(0).Find("liquid");
         Assert.Equal(0.167f, liquid.localPosition.y, 3);
         Play.Wait(1.4f);
-        Assert.Equal(0.227f, liquid.localPosition.y, 3);
+        Assert.Equal(0.218f, liquid.localPosition.y, 3);
         Assert.Equal(new[] { "WaterpurifrierBeep", "CoffeeMachine" }, Play.Sounds.GetRange(0, 2));
     }
 
