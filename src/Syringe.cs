@@ -156,9 +156,11 @@ public class Syringe : ArmsUpMount
             }
 
             curPossibleCharacter.PlayFacialExpressionFast(CharacterFacialExpressions.ExpressionType.Smile);
-            // Smile holds for 0.6 s, then the face is set to Neutral whatever it showed before.
+            // Smile holds for 0.6 s, then the face is set to Neutral whatever it showed before. A
+            // press meanwhile may clear the target, so the healed character is kept here.
+            Juingong healed = curPossibleCharacter;
             yield return new WaitForSeconds(0.6f);
-            curPossibleCharacter.PlayFacialExpressionFast(CharacterFacialExpressions.ExpressionType.Neutral);
+            healed.PlayFacialExpressionFast(CharacterFacialExpressions.ExpressionType.Neutral);
         }
 
 

@@ -183,13 +183,13 @@ public class CharacterJobTests
         Assert.Equal("Floor1", syringe.transform.parent.name);
         Assert.Equal(Quaternion.identity, syringe.transform.GetChild(0).rotation);
 
+        // Taken again while the kid still smiles, it heals Dad, and the kid's smile still ends.
         BodyData dad = Play.Find("Dad").GetComponent<BodyData>();
-        // The kid's smile ends first: a press on the syringe before that throws.
-        Play.Wait(0.1f);
         Assert.True(dad.isPatient);
         Play.CarryRight(home, dad.transform.position + new Vector3(0, 1.5f, 0));
         Play.Wait(1.05f);
         Assert.False(dad.isPatient);
+        Assert.Equal(ExpressionType.Neutral, kid.m_Face.m_Current);
     }
 
     [Fact]
