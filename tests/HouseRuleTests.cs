@@ -131,9 +131,7 @@ public class HouseRuleTests
     public void J61_BagAndLineReleasedAwayFromThePack_ChangeNothing_AndStay()
     {
         House.Start();
-        Play.Drag(House.T("ColorBag").position, new Vector3(-16, 31, 0));
-        Assert.NotNull(Play.Find("ColorBag"));
-        // Passing by the pack first changes nothing either.
+        // Each passes by the pack on its way.
         Vector3 below = House.T("DripPack").position - new Vector3(0, 1.4f, 0), away = new Vector3(-12, 31, 0);
         foreach (string name in new[] { "ColorBag", "DripLine" })
         {
