@@ -44,12 +44,12 @@ public class ButtonResponser : MonoBehaviour {
 		}
 	}
 
-	void AnimButton(bool isUp, float time) {
+	void AnimButton(bool lower, float time) {
 		var tweener = transform.GetComponent<TweenPosition>();
-		// The isUp flag actually means moving to the lowered (shown) position, 200 below
+		// The lower flag means moving to the lowered (shown) position, 200 below
 		// buttonInitPos.
-		tweener.to = isUp?new Vector3(buttonInitPos.x, buttonInitPos.y - 200, 0f):buttonInitPos;
-		tweener.from = isUp?buttonInitPos:new Vector3(buttonInitPos.x, buttonInitPos.y, 0f);
+		tweener.to = lower?new Vector3(buttonInitPos.x, buttonInitPos.y - 200, 0f):buttonInitPos;
+		tweener.from = lower?buttonInitPos:new Vector3(buttonInitPos.x, buttonInitPos.y, 0f);
 		TweenPosition.Begin(tweener.transform.gameObject, time, tweener.to);
 	}
 

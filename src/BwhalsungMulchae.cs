@@ -47,7 +47,7 @@ public class BwhalsungMulchae : JungryuckMulchae {
 			AddDragPower(Input.GetAxis("Mouse X"));
 			// A sample is always added before averaging, so the list is never empty when it is
 			// divided by its count.
-			DragVel = GetAvarageDragPower();
+			DragVel = GetAverageDragPower();
 			DragVel = Mathf.Clamp(DragVel, -1f, 1f); 
 		}
 	}
@@ -58,7 +58,7 @@ public class BwhalsungMulchae : JungryuckMulchae {
 		while(m_DragPowerList.Count < 4) m_DragPowerList.Add(0);
 		// The list is padded to four with zeros first, so short drags fling weakly: a single
 		// sample of 0.8 averages to 0.2.
-		DragVel = GetAvarageDragPower();
+		DragVel = GetAverageDragPower();
 		DragVel = Mathf.Clamp(DragVel, -1f, 1f); 
 	}
 	  
@@ -81,7 +81,7 @@ public class BwhalsungMulchae : JungryuckMulchae {
 		}
 	}
 
-	float GetAvarageDragPower() {
+	float GetAverageDragPower() {
 		float sum = 0;
 		for(int i = 0; i < m_DragPowerList.Count; i++) {
 			sum += m_DragPowerList[i];

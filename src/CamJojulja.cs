@@ -118,7 +118,7 @@ public class CamJojulja : MainComponent {
 		// Past an edge the camera eases back to the hard limit at half the normal rate, and drag
 		// power is not decayed.
 		if(IsOutOfScreen(m_Camera.transform.position - m_Diference)){
-            m_Camera.transform.position = Vector3.MoveTowards(m_Camera.transform.position,LimitPosition(m_Camera.transform.position - m_Diference, false),(float)(Vector2.Distance(m_Camera.transform.position,LimitPosition(m_Camera.transform.position - m_Diference, false)) * m_MoveSpeed * Time.deltaTime / 2));
+            m_Camera.transform.position = Vector3.MoveTowards(m_Camera.transform.position,LimitPosition(m_Camera.transform.position - m_Diference, false),Vector2.Distance(m_Camera.transform.position,LimitPosition(m_Camera.transform.position - m_Diference, false)) * m_MoveSpeed * Time.deltaTime / 2);
         } else {
             m_WasDown = false;
 
@@ -173,7 +173,7 @@ public class CamJojulja : MainComponent {
             }
 
             AddDragPower(Mathf.Abs(Input.GetAxis("Mouse X")));
-            m_DragPower = GetAvarageDragPower();
+            m_DragPower = GetAverageDragPower();
             // Scrolling is horizontal only, so the vertical and depth offsets are dropped.
             m_Diference.y = m_Diference.z = 0;
             
@@ -210,27 +210,27 @@ public class CamJojulja : MainComponent {
     /// <param name="pos">Position.</param>
     /// <param name="soft">If set to <c>true</c> soft.</param>
     public Vector3 LimitPosition(Vector3 pos, bool soft) {
-        // temp and temp2 are the view's left and right edges. With soft set, the camera may
+        // leftEdge and rightEdge are the view's left and right edges. With soft set, the camera may
         // overshoot each bound by m_SoftOffset: with minX -20, half-width 8.89 and offset 1, x is
         // clamped to at least -12.11.
-        double temp = (pos.x - m_Camera.orthographicSize * m_CameraRatio + (soft ? m_SoftOffset : 0));
-        double temp2 = (pos.x+ m_Camera.orthographicSize * m_CameraRatio - (soft ? m_SoftOffset : 0));
-        if(temp < m_MinX) {
-            pos.x = (float)(m_MinX + m_Camera.orthographicSize * m_CameraRatio - (soft ? m_SoftOffset : 0));
+        double leftEdge = (pos.x - m_Camera.orthographicSize * m_CameraRatio + (soft ? m_SoftOffset : 0));
+        double rightEdge = (pos.x+ m_Camera.orthographicSize * m_CameraRatio - (soft ? m_SoftOffset : 0));
+        if(leftEdge < m_MinX) {
+            pos.x = m_MinX + m_Camera.orthographicSize * m_CameraRatio - (soft ? m_SoftOffset : 0);
         }
-        if(temp2 > m_MaxX) {
-            pos.x = (float)(m_MaxX - m_Camera.orthographicSize * m_CameraRatio + (soft ? m_SoftOffset : 0));
+        if(rightEdge > m_MaxX) {
+            pos.x = m_MaxX - m_Camera.orthographicSize * m_CameraRatio + (soft ? m_SoftOffset : 0);
         }
 
         // On every call, each side's hide button goes down when the view is within one unit of
         // that edge and comes back up otherwise.
-        if(temp2 > m_MaxX - 1) {
+        if(rightEdge > m_MaxX - 1) {
             JungangJojulja._Instance.RightHideButton.DoDownButton();
         } else {
             JungangJojulja._Instance.RightHideButton.DoUpButton();
         }
 
-        if(temp < m_MinX + 1) {
+        if(leftEdge < m_MinX + 1) {
             JungangJojulja._Instance.LeftHideButton.DoDownButton();
         } else {
             JungangJojulja._Instance.LeftHideButton.DoUpButton();
@@ -241,9 +241,9 @@ public class CamJojulja : MainComponent {
     
     public bool IsOutOfScreen(Vector3 pos) {
         // Uses the hard bounds only, with no soft offset.
-        double temp = (pos.x - m_Camera.orthographicSize * m_CameraRatio);
-        double temp2 = (pos.x + m_Camera.orthographicSize * m_CameraRatio);
-        return (temp < m_MinX || temp2 > m_MaxX);
+        double leftEdge = (pos.x - m_Camera.orthographicSize * m_CameraRatio);
+        double rightEdge = (pos.x + m_Camera.orthographicSize * m_CameraRatio);
+        return (leftEdge < m_MinX || rightEdge > m_MaxX);
     }
 
     public GameObject GetCurrentFloorObject() {
@@ -303,7 +303,7 @@ public class CamJojulja : MainComponent {
         }
     }
 
-    float GetAvarageDragPower() {
+    float GetAverageDragPower() {
         float sum = 0;
         for(int i = 0; i < m_DragPowerList.Count; i++) {
             sum += m_DragPowerList[i];
@@ -317,7 +317,7 @@ public class CamJojulja : MainComponent {
     /// <param name="level"> 층 </param>
     /// <param name="delay"> 딜레이 </param>
     public void SwitchLevel(int level, float delay) {
-        int beforFloor = m_CurrentFloor;
+        int beforeFloor = m_CurrentFloor;
         
         // A zero-duration tween snaps the camera to m_StartCamX, at its height above the floor on the
         // current floor (floors lie 10 plus floorLineWidth apart, as ChangeFloor moves). The scroll

@@ -26,11 +26,11 @@ public class Clock : BaneungMulchae
 		// minutes. For 15:30: 55800 s gives 3.5 h, so the hour hand is at 105 degrees and the
 		// minute hand (30) at 180.
 		float hoursTime = seconds/3600;
-		float minutesTime = Mathf.Floor((float)(seconds/60)%60);
+		float minutesTime = Mathf.Floor((seconds/60)%60);
 		if(hoursTime > 12)
 			hoursTime -= 12;
-		float hoursAngle = (float)(hoursTime/12*360);
-		float minutesAngle = (float)(minutesTime/60*360);
+		float hoursAngle = hoursTime/12*360;
+		float minutesAngle = minutesTime/60*360;
 
 		Vector3 rotHour = hoursArm.localEulerAngles;
 		Vector3 rotMinute = minutesArm.localEulerAngles;

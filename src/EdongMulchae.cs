@@ -61,10 +61,10 @@ public class EdongMulchae : BaneungMulchae
     {
         var dir = (Vector2)Vector3.back;
         int layerMask = 1 << LayerMask.NameToLayer("elevator");
-        RaycastHit2D[] hit = Physics2D.RaycastAll((Vector2)m_Bottom.GetCenterPoint(), dir, 5, layerMask);
-        foreach (RaycastHit2D rh in hit)
+        RaycastHit2D[] hits = Physics2D.RaycastAll(m_Bottom.GetCenterPoint(), dir, 5, layerMask);
+        foreach (RaycastHit2D hit in hits)
         {
-            if (rh.collider.GetComponent<ElevatorHolder>() != null)
+            if (hit.collider.GetComponent<ElevatorHolder>() != null)
             {
                 transform.parent = JungangJojulja._Instance.Elevator.rigHolder;
                 // On the next press the object goes back under the current level's transform.

@@ -7,10 +7,6 @@ using UnityEngine;
 /// </summary>
 public class IpryuckJojulja : MainComponent
 {
-	public IpryuckJojulja()
-	{
-	}
-
 	private void Start()
 	{
 		// Four slots are seeded so fingerIds 0 to 3 can be indexed; an empty array means "nothing
@@ -156,7 +152,7 @@ public class IpryuckJojulja : MainComponent
 			{
 				// Flags further states of this press so a Release frame fires MouseUp once; it is
 				// cleared again once Release is reached.
-				this.enalbleMouseTouch = true;
+				this.enableMouseTouch = true;
 				this.down[0] = (this.mouseState == IpryuckJojulja.MTouchState.Press);
 				if (this.down[0])
 				{
@@ -165,7 +161,7 @@ public class IpryuckJojulja : MainComponent
 			}
 			else
 			{
-				if (!this.enalbleMouseTouch)
+				if (!this.enableMouseTouch)
 				{
 					this.down[0] = false;
 					this.hold[0] = false;
@@ -186,7 +182,7 @@ public class IpryuckJojulja : MainComponent
 			}
 			if (this.mouseState == IpryuckJojulja.MTouchState.Release)
 			{
-				this.enalbleMouseTouch = false;
+				this.enableMouseTouch = false;
 			}
 			// Stored each frame so GetDelta can diff against the previous mouse position.
 			this.lastMousePosition = Input.mousePosition;
@@ -199,29 +195,29 @@ public class IpryuckJojulja : MainComponent
 	/// </summary>
 	public bool IsInGUIArea()
 	{
-		Vector3 a = Input.mousePosition;
+		Vector3 pointerPos = Input.mousePosition;
 		if (Input.touchCount > 0)
 		{
-			a = Input.GetTouch(Input.touchCount - 1).position;
+			pointerPos = Input.GetTouch(Input.touchCount - 1).position;
 		}
-		return a.y / (float)Screen.height < 0.3f;
+		return pointerPos.y / Screen.height < 0.3f;
 	}
 
 	/// <summary>
 	/// Same 30% bottom-band test for a world point, projected through the selection camera when
 	/// inGUI is set and through the main camera otherwise.
 	/// </summary>
-	public bool IsInGUIArea(Vector3 WorlsPos, bool inGUI)
+	public bool IsInGUIArea(Vector3 worldPos, bool inGUI)
 	{
-		Vector3 vector = Camera.main.WorldToScreenPoint(WorlsPos);
-		Vector3 vector2 = JungangJojulja._Instance.m_CharSelectionR.m_Camera.WorldToScreenPoint(WorlsPos);
-		float num = vector.y / (float)Screen.height;
-		float num2 = vector2.y / (float)Screen.height;
+		Vector3 mainScreenPos = Camera.main.WorldToScreenPoint(worldPos);
+		Vector3 guiScreenPos = JungangJojulja._Instance.m_CharSelectionR.m_Camera.WorldToScreenPoint(worldPos);
+		float mainHeightRatio = mainScreenPos.y / Screen.height;
+		float guiHeightRatio = guiScreenPos.y / Screen.height;
 		if (inGUI)
 		{
-			return num2 < 0.3f;
+			return guiHeightRatio < 0.3f;
 		}
-		return num < 0.3f;
+		return mainHeightRatio < 0.3f;
 	}
 
 	public bool MouseDown(int index)
@@ -396,7 +392,7 @@ public class IpryuckJojulja : MainComponent
 
 	private Vector2 lastMousePosition;
 
-	private bool enalbleMouseTouch;
+	private bool enableMouseTouch;
 
 	public enum MTouchState
 	{

@@ -25,17 +25,17 @@ public class Particles : MonoBehaviour
     /// </summary>
     public void CreateLocalParticle(ParticleJongryu type, Transform trs, bool isInitStart)
     {
-        GameObject GO = Instantiate<GameObject>(m_Particles[(int)type]);
-        GO.transform.SetParent(trs);
+        GameObject particle = Instantiate<GameObject>(m_Particles[(int)type]);
+        particle.transform.SetParent(trs);
         // The z offset of -0.3 places the particle slightly in front of its parent.
-        GO.transform.localPosition = new Vector3(0, 0, -0.3f);
+        particle.transform.localPosition = new Vector3(0, 0, -0.3f);
         if(isInitStart)
         {
-            GO.GetComponent<ParticleCook>().SetInitStart();
+            particle.GetComponent<ParticleCook>().SetInitStart();
         }
         else
         {
-            GO.GetComponent<ParticleCook>().SetCooling();
+            particle.GetComponent<ParticleCook>().SetCooling();
         }
     }
 }

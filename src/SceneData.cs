@@ -91,17 +91,17 @@ public class SceneData : MonoBehaviour
 	{
 		if (startPosition == SceneData.StartCamPosition.LeftStart)
 		{
-			float num = this.m_FloorRects.x;
+			float leftEdge = this.m_FloorRects.x;
 			// Half the visible width is orthographicSize times aspect. For example, size 5 at 16:9
 			// gives about 8.9, so the left start sits that far inside the floor edge.
-			float num2 = 1f * (float)Screen.width / (float)Screen.height;
-			return num + Camera.main.orthographicSize * num2;
+			float aspect = 1f * Screen.width / Screen.height;
+			return leftEdge + Camera.main.orthographicSize * aspect;
 		}
 		if (startPosition == SceneData.StartCamPosition.RightStart)
 		{
-			float num3 = this.m_FloorRects.x + this.m_FloorRects.width;
-			float num4 = 1f * (float)Screen.width / (float)Screen.height;
-			return num3 - Camera.main.orthographicSize * num4;
+			float rightEdge = this.m_FloorRects.x + this.m_FloorRects.width;
+			float aspect = 1f * Screen.width / Screen.height;
+			return rightEdge - Camera.main.orthographicSize * aspect;
 		}
 		// CustomStart keeps the camera's current x.
 		return Camera.main.transform.position.x;

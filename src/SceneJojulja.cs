@@ -63,13 +63,13 @@ public class SceneJojulja : MainComponent
         return levelTrs[currentLevelNum];
     }
 
-    public void SetLevelTransform(string levelName, Transform levelTrs)
+    public void SetLevelTransform(string levelName, Transform levelTr)
     {
         string[] names = System.Enum.GetNames(typeof(SceneList));
 
         for (int i = 0; i < names.Length; i++)
             if (names[i] == levelName)
-                this.levelTrs[i] = levelTrs;
+                this.levelTrs[i] = levelTr;
     }
 
     public void DeactivateLevel(int levelNum)

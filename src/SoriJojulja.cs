@@ -43,11 +43,11 @@ public class SoriJojulja : MainComponent
     {
         // Uses a separate object per sound so the caller can keep a reference to it; the object is
         // destroyed once the clip length has elapsed.
-        GameObject temp = Instantiate(m_AudioShot, transform) as GameObject;
-        temp.GetComponent<AudioSource>().clip = m_Sounds[(int)type];
-        temp.GetComponent<AudioSource>().Play();
-        Destroy(temp, m_Sounds[(int)type].length);
-        return temp;
+        GameObject audioShot = Instantiate(m_AudioShot, transform);
+        audioShot.GetComponent<AudioSource>().clip = m_Sounds[(int)type];
+        audioShot.GetComponent<AudioSource>().Play();
+        Destroy(audioShot, m_Sounds[(int)type].length);
+        return audioShot;
     }
 
     public GameObject CreateAudioShot(AudioClip clip)
@@ -58,10 +58,10 @@ public class SoriJojulja : MainComponent
             return null;
         }
 
-        GameObject temp = Instantiate(m_AudioShot, transform) as GameObject;
-        temp.GetComponent<AudioSource>().clip = clip;
-        temp.GetComponent<AudioSource>().Play();
-        Destroy(temp, clip.length);
-        return temp;
+        GameObject audioShot = Instantiate(m_AudioShot, transform);
+        audioShot.GetComponent<AudioSource>().clip = clip;
+        audioShot.GetComponent<AudioSource>().Play();
+        Destroy(audioShot, clip.length);
+        return audioShot;
     }
 }

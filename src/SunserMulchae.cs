@@ -113,20 +113,20 @@ public class SunserMulchae : MonoBehaviour {
 
         // Normalises to 0..1 across the rect. A zero-width or zero-height rect gives infinity or
         // NaN instead of throwing.
-        Vector2 v2 = new Vector2(
+        Vector2 ratio = new Vector2(
             (v.x - maxmins[0].x) / (maxmins[1].x - maxmins[0].x),
             (v.y - maxmins[0].y) / (maxmins[1].y - maxmins[0].y)
             );
 
-        v2 = new Vector2(
-            1f - v2.x,
-            1f - v2.y
+        ratio = new Vector2(
+            1f - ratio.x,
+            1f - ratio.y
             );
 
         // Example: with the bottom at the rect centre and layer 0, z is 0.5*-4 + 0.5*-10 = -7. At
         // the bottom-left corner with layer 1, z is -4 - 10 - 5 = -19. Height weighs 2.5 times
         // width, and each layer step moves z by 5.
-        float newZ = (float)(v2.x * -4d + v2.y * -10d) - (int)layer * 5;
+        float newZ = (float)(ratio.x * -4d + ratio.y * -10d) - (int)layer * 5;
 
         return new Vector3(toRet.x, toRet.y, newZ);
     }

@@ -27,15 +27,15 @@ public class TweenPositionY : UITweener
 
     protected override void OnUpdate(float factor, bool isFinished)
     {
-        JungryuckMulchae obj = GetComponent<JungryuckMulchae>();
-        if (obj != null && (cachedTransform.parent != parent || !obj.m_UseGravity))
+        JungryuckMulchae gravityObject = GetComponent<JungryuckMulchae>();
+        if (gravityObject != null && (cachedTransform.parent != parent || !gravityObject.m_UseGravity))
         {
             enabled = false;
             onFinished.Clear();
             return;
         }
 
-        var pos = new Vector3(cachedTransform.position.x, (float)(from * (1f - factor) + to * factor), cachedTransform.position.z);
+        var pos = new Vector3(cachedTransform.position.x, from * (1f - factor) + to * factor, cachedTransform.position.z);
 
 
         var orderpos = JungangJojulja._Instance.m_Zorder.GetOrderedPosition(pos, ZLayer.Idle, floor);

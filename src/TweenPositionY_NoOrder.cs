@@ -23,5 +23,5 @@ public class TweenPositionY_NoOrder : UITweener
     /// Tween the value.
     /// </summary>
 
-    protected override void OnUpdate(float factor, bool isFinished) { positiony = (float)(from * (1f - factor) + to * factor); }
+    protected override void OnUpdate(float factor, bool isFinished) { positiony = from * (1f - factor) + to * factor; }
 }

@@ -13,13 +13,13 @@ public class Zorder : MainComponent
 
     public Vector3 GetOrderedPosition(Vector3 v, ZLayer layer, int floor = 0)
     {
-        Vector3[] r = GetCorners(v, floor);
-        v.x = Mathf.Clamp(v.x, r[0].x, r[1].x);
-        v.y = Mathf.Clamp(v.y, r[0].y, r[1].y);
+        Vector3[] corners = GetCorners(v, floor);
+        v.x = Mathf.Clamp(v.x, corners[0].x, corners[1].x);
+        v.y = Mathf.Clamp(v.y, corners[0].y, corners[1].y);
 
         // A floor rect with zero width or zero height divides by zero here.
-        Vector2 offset = new Vector2((v.x - r[0].x) / (r[1].x - r[0].x),
-                                     (v.y - r[0].y) / (r[1].y - r[0].y));
+        Vector2 offset = new Vector2((v.x - corners[0].x) / (corners[1].x - corners[0].x),
+                                     (v.y - corners[0].y) / (corners[1].y - corners[0].y));
 
         offset = new Vector2(1 - offset.x, 1 - offset.y);
 

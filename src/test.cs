@@ -6,8 +6,8 @@ public class test : MonoBehaviour
     public void Start()
     {
         // This is a base instance, so only "a" is logged. ChildClass would log "a" then "b".
-        VirtualMethodInClass o1 = new VirtualMethodInClass();
-        o1.VirtualMethod();
+        VirtualMethodInClass baseInstance = new VirtualMethodInClass();
+        baseInstance.VirtualMethod();
     }
 }
 
