@@ -292,7 +292,7 @@ public class BodyData : MonoBehaviour {
 	/// prefab's own position and rotation but still gets the hand scale.
 	/// </summary>
 	public void DoBandageHand(Transform parent) {
-		GameObject newBandage = (GameObject)Instantiate(Singleton<BGHelper>.Instance.BandageHand);
+		GameObject newBandage = Instantiate(Singleton<BGHelper>.Instance.BandageHand);
 		newBandage.transform.name = "BandageHand";
 		newBandage.transform.parent = parent;
 
@@ -315,7 +315,7 @@ public class BodyData : MonoBehaviour {
 	}
 
 	public void DoBandageFoot(Transform parent) {
-		GameObject newBandage = (GameObject)Instantiate(Singleton<BGHelper>.Instance.BandageFoot);
+		GameObject newBandage = Instantiate(Singleton<BGHelper>.Instance.BandageFoot);
 		newBandage.transform.name = "BandageFoot";
 		newBandage.transform.parent = parent;
 		
@@ -339,7 +339,7 @@ public class BodyData : MonoBehaviour {
 	}
 
 	public void DoBandageHead(Transform parent) {
-		GameObject newBandage = (GameObject)Instantiate(Singleton<BGHelper>.Instance.BandageHead);
+		GameObject newBandage = Instantiate(Singleton<BGHelper>.Instance.BandageHead);
 		newBandage.transform.name = "BandageHead";
 		newBandage.transform.parent = parent;
 
@@ -357,7 +357,7 @@ public class BodyData : MonoBehaviour {
 	}
 
 	public void DoBandageEye(Transform parent) {
-		GameObject newBandage = (GameObject)Instantiate(Singleton<BGHelper>.Instance.BandageEye);
+		GameObject newBandage = Instantiate(Singleton<BGHelper>.Instance.BandageEye);
 		newBandage.transform.name = "BandageEye";
 		newBandage.transform.parent = parent;
 		

@@ -26,7 +26,6 @@ public class Bucket : ArmsUpMount
     public override void ActionStay(Vector3 mousePosition)
     {
         RaycastHit2D[] hitArray;
-        Ray ray = new Ray(base.transform.position, new Vector3(0f, 0f, -1f));
         base.ActionStay(mousePosition);
         // A zero direction makes this an overlap test of radius 2 around the bucket. Each running
         // faucet hit adds one fill step per frame.

@@ -43,13 +43,11 @@ public class CharacterTriggerFoot : JuingongTrigger {
         if(m_Parent.m_Pressed)
             return;
 
-        MountRefactor[] exceptBandageF = c.GetComponents<MountRefactor>();
+        MountRefactor[] mounts = c.GetComponents<MountRefactor>();
 
         // Only the first bandage or medicine component on the collider is handled, because the
         // loop breaks after it.
-        foreach(var m in exceptBandageF) {
-
-            MountRefactor target = m as MountRefactor;
+        foreach(var target in mounts) {
 
             if(target.GetComponent<Bandage>() != null) {//밴드!!
 
@@ -90,11 +88,10 @@ public class CharacterTriggerFoot : JuingongTrigger {
 
     protected void OnTriggerExit2D(Collider2D c) {
         
-        MountRefactor[] exceptBandageE = c.GetComponents<MountRefactor>();
+        MountRefactor[] mounts = c.GetComponents<MountRefactor>();
 
-        foreach(var m in exceptBandageE) {
-            MountRefactor g = m as MountRefactor;
-            g.RemoveEvent(ActionType.Up, this.gameObject);
+        foreach(var mount in mounts) {
+            mount.RemoveEvent(ActionType.Up, this.gameObject);
         }
     }
 

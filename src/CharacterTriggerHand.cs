@@ -42,12 +42,10 @@ public class CharacterTriggerHand : JuingongTrigger {
         if(m_Parent.m_Pressed)
             return;
 
-        MountRefactor[] exceptBandageF = c.GetComponents<MountRefactor>();
+        MountRefactor[] mounts = c.GetComponents<MountRefactor>();
         // Bandage and medicine components end the loop, but plain grabbable items do not, so every
         // MountRefactor on the collider can register a grab.
-        foreach(var m in exceptBandageF) {
-
-            MountRefactor target = m as MountRefactor;
+        foreach(var target in mounts) {
 
             if(target.GetComponent<Bandage>() != null) {//밴드!!
 
@@ -68,19 +66,19 @@ public class CharacterTriggerHand : JuingongTrigger {
                 
                 if(target.m_Pressed) {
 
-                    Medicine r_medicine = target.GetComponent<Medicine>();
-                    if(target.GetComponent<ArmsUpMount>() && r_medicine.medicineType !=  MedicineType.BandageB) {
-                        m_HandTarget = target as MountRefactor;
-                    } else if(target.GetComponent<ArmsUpMount>() && r_medicine.medicineType == MedicineType.BandageB){
+                    Medicine medicine = target.GetComponent<Medicine>();
+                    if(target.GetComponent<ArmsUpMount>() && medicine.medicineType !=  MedicineType.BandageB) {
+                        m_HandTarget = target;
+                    } else if(target.GetComponent<ArmsUpMount>() && medicine.medicineType == MedicineType.BandageB){
                         // BandageB becomes the hand target only when no BandageHand is present,
                         // because otherwise it is used to heal.
                         if(base.transform.parent.Find("BandageHand") == null) {
-                            m_HandTarget = target as MountRefactor;
+                            m_HandTarget = target;
                         }
                     }
 
                     target.AddEvent(ActionType.Up, this.gameObject, delegate {
-                        if(r_medicine.medicineType == MedicineType.BandageB) {
+                        if(medicine.medicineType == MedicineType.BandageB) {
                             // If a BandageHand is present, the BandageB is consumed to heal it.
                             // Otherwise it is held like an ordinary item.
                             if(base.transform.parent.Find("BandageHand") != null) {
@@ -98,15 +96,15 @@ public class CharacterTriggerHand : JuingongTrigger {
                                     ReleaseObject(target,false);
                                 }, 3);
                             }
-                        } else if(r_medicine.medicineType == MedicineType.BottleA) {
+                        } else if(medicine.medicineType == MedicineType.BottleA) {
                             // BottleA switches to bottleASprite and emits particles when taken in
                             // hand.
-                            r_medicine.GetComponent<SpriteRenderer>().sprite = r_medicine.bottleASprite;
+                            medicine.GetComponent<SpriteRenderer>().sprite = medicine.bottleASprite;
                             JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.Pick);                        
                             m_Parent.PlayFacialMomentExpression(ExpressionType.Smile);
                             RemoveCurrentMount(target, true);
                             MountObject(target,true);
-                            r_medicine.DoEmitParticle();
+                            medicine.DoEmitParticle();
                             target.AddEvent(ActionType.Down, this.gameObject, delegate {
                                     ReleaseObject(target, false);
                             }, 3);
@@ -129,7 +127,7 @@ public class CharacterTriggerHand : JuingongTrigger {
                 if(target.m_Pressed && m_AvailableTypes.Contains(target.m_Type)) {
 
                     if(target.GetComponent<ArmsUpMount>()) {
-                        m_HandTarget = target as MountRefactor;
+                        m_HandTarget = target;
                     }
 
                     // Syringe and Thermometer are flagged while they overlap the hand, and
@@ -162,13 +160,12 @@ public class CharacterTriggerHand : JuingongTrigger {
 
     protected void OnTriggerExit2D(Collider2D c) {
         
-        MountRefactor[] exceptBandageE = c.GetComponents<MountRefactor>();
+        MountRefactor[] mounts = c.GetComponents<MountRefactor>();
 
-        foreach(var m in exceptBandageE) {
-            MountRefactor g = m as MountRefactor;
+        foreach(var mount in mounts) {
             // Drops any pending release action this hand registered, so leaving before release
             // cancels the pickup or treatment.
-            g.RemoveEvent(ActionType.Up, this.gameObject);
+            mount.RemoveEvent(ActionType.Up, this.gameObject);
         }
 
         if(c.transform.GetComponent<Syringe>() != null) {

@@ -56,7 +56,7 @@ public class DrawEasel : BaneungMulchae
             if (!isFirstPoint)
             {
                 Vector3 direction = (curTouchPosition - lastPoint);
-                GameObject lp = Instantiate(linePoint, curTouchPosition, Quaternion.identity) as GameObject;
+                GameObject lp = Instantiate(linePoint, curTouchPosition, Quaternion.identity);
                 lp.transform.GetComponent<SpriteRenderer>().color = curColor;
                 lp.transform.SetParent(paper.transform);
                 // Moves over 0.005 add 10 points at tenths of the gap from lastPoint: a 0.5 move
@@ -64,11 +64,10 @@ public class DrawEasel : BaneungMulchae
                 // until they fill in.
                 if (direction.magnitude > 0.005f)
                 {
-                    float length = (curTouchPosition - lastPoint).magnitude / 10;
                     for (int i = 0; i < 10; i++)
                     {
                         Vector3 lPos = lastPoint + (direction.normalized * (direction.magnitude / 10 * i));
-                        GameObject lpb = Instantiate(linePoint, lPos, Quaternion.identity) as GameObject;
+                        GameObject lpb = Instantiate(linePoint, lPos, Quaternion.identity);
                         lpb.transform.GetComponent<SpriteRenderer>().color = curColor;
                         lpb.transform.SetParent(paper.transform);
                     }
@@ -77,7 +76,7 @@ public class DrawEasel : BaneungMulchae
             }
             else
             {
-                GameObject lp = Instantiate(linePoint, curTouchPosition, Quaternion.identity) as GameObject;
+                GameObject lp = Instantiate(linePoint, curTouchPosition, Quaternion.identity);
                 lp.transform.SetParent(paper.transform);
                 lp.transform.GetComponent<SpriteRenderer>().color = curColor;
                 lastPoint = curTouchPosition;

@@ -50,7 +50,7 @@ public class DrawEaselReservation : BaneungMulchae
             if (!isFirstPoint)
             {
                 Vector3 direction = (curTouchPosition - lastPoint);
-                GameObject lp = Instantiate(linePoint, curTouchPosition, Quaternion.identity) as GameObject;
+                GameObject lp = Instantiate(linePoint, curTouchPosition, Quaternion.identity);
                 lp.transform.GetComponent<SpriteRenderer>().color = curColor;
                 lp.transform.SetParent(paper.transform);
                 // Moves over 0.005 add 10 points at tenths of the gap from lastPoint, so a 0.5
@@ -58,11 +58,10 @@ public class DrawEaselReservation : BaneungMulchae
                 // join up.
                 if (direction.magnitude > 0.005f) 
                 {
-                    float length = (curTouchPosition - lastPoint).magnitude / 10; 
                     for(int i =0; i < 10; i++)
                     {
                         Vector3 lPos = lastPoint + (direction.normalized * (direction.magnitude / 10 * i));
-                        GameObject lpb = Instantiate(linePoint, lPos, Quaternion.identity) as GameObject;
+                        GameObject lpb = Instantiate(linePoint, lPos, Quaternion.identity);
                         lpb.transform.GetComponent<SpriteRenderer>().color = curColor;
                         lpb.transform.SetParent(paper.transform);
                     }
@@ -71,7 +70,7 @@ public class DrawEaselReservation : BaneungMulchae
             }
             else
             {
-                GameObject lp = Instantiate(linePoint, curTouchPosition, Quaternion.identity) as GameObject;
+                GameObject lp = Instantiate(linePoint, curTouchPosition, Quaternion.identity);
                 lp.transform.SetParent(paper.transform);
                 lp.transform.GetComponent<SpriteRenderer>().color = curColor;
                 lastPoint = curTouchPosition;

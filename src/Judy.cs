@@ -61,8 +61,8 @@ public class Judy : BwhalsungMulchae
 		this.shakingScale = Mathf.Lerp(this.shakingScale, 0f, Time.deltaTime * 0.1f);
 		// Rotation is a sine in degrees; for example amplitude 15 at speed 4.5 gives about ±15°
 		// with a period of about 1.4 seconds, shrinking as it decays.
-		float d = Mathf.Sin(this.stackTime * this.shakingSpeed) * this.shakingScale;
-		this.shakingTrs.localRotation = Quaternion.Euler(new Vector3(0f, 0f, d));
+		float angle = Mathf.Sin(this.stackTime * this.shakingSpeed) * this.shakingScale;
+		this.shakingTrs.localRotation = Quaternion.Euler(new Vector3(0f, 0f, angle));
 	}
 
 	/// <summary>

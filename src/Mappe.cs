@@ -6,7 +6,7 @@ public class Mappe : ArmsUpMount
 	public Transform headDry;
 	public Transform headliquid;
 
-	bool isInbucketIng;
+	bool isOverBucket;
 	bool isInbucket;
 	Transform curBucket;
 
@@ -25,8 +25,6 @@ public class Mappe : ArmsUpMount
 	{
 		base.ActionStay (mousePosition);
 
-		Ray ray = new Ray (transform.position, new Vector3(0,0,-1));
-
 		// Casts a radius-1 circle at the mop head. The first bucket among the hits sets the flag.
 		RaycastHit2D[] hit = Physics2D.CircleCastAll(headTrs.position, 1, Vector2.zero, 20);
 		for (int i=0 ; i<hit.Length ; i++)
@@ -34,16 +32,16 @@ public class Mappe : ArmsUpMount
 			if(hit[i].collider.transform.GetComponent<Bucket>() != null)
 			{
 				curBucket = hit[i].collider.transform;
-				isInbucketIng = true;
+				isOverBucket = true;
 				break;
 			}else{
-				isInbucketIng = false;
+				isOverBucket = false;
 			}
 		}
 		// With no hits the loop never runs, so the flag has to be cleared here.
 		if (hit.Length == 0) 
 		{
-			isInbucketIng = false;
+			isOverBucket = false;
 		}
 	}
 
@@ -56,7 +54,7 @@ public class Mappe : ArmsUpMount
 
 		// Releasing over a bucket takes priority over dripping. The mop is re-soaked and its drip
 		// count is left as it was.
-		if(isInbucketIng)
+		if(isOverBucket)
 		{
 			liquidA.Stop();
 			DoInBucket(curBucket);
@@ -122,9 +120,9 @@ public class Mappe : ArmsUpMount
 	}
 
 
-	public void ChangeMappeHead(bool isLiquid)
+	public void ChangeMappeHead(bool isWet)
 	{
-		if(isLiquid)
+		if(isWet)
 		{
 			headDry.gameObject.SetActive(false);
 			headliquid.gameObject.SetActive(true);

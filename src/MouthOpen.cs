@@ -33,8 +33,8 @@ public class MouthOpen : JuingongTrigger {
 		{
 			// Each mount item registers its own Up handler, then a Down handler that releases it
 			// after 3 seconds.
-			var mObj = c.GetComponents<MountRefactor>();
-			foreach(MountRefactor mr in mObj)
+			var mounts = c.GetComponents<MountRefactor>();
+			foreach(MountRefactor mr in mounts)
 			{
 				// Copy the loop variable so each closure keeps its own mount.
 				MountRefactor temp = mr;

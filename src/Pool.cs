@@ -34,12 +34,12 @@ public class Pool : BaneungMulchae
 		{
 			return;
 		}
-		EdongMulchae component = c.GetComponent<EdongMulchae>();
-		if (component == null || !component.m_Pressed)
+		EdongMulchae movable = c.GetComponent<EdongMulchae>();
+		if (movable == null || !movable.m_Pressed)
 		{
 			return;
 		}
-		this.AddSnappEvent(component);
+		this.AddSnappEvent(movable);
 	}
 
 	protected virtual void OnTriggerExit2D(Collider2D c)
@@ -48,12 +48,12 @@ public class Pool : BaneungMulchae
 		{
 			return;
 		}
-		EdongMulchae component = c.GetComponent<EdongMulchae>();
-		if (component == null || !component.m_Pressed)
+		EdongMulchae movable = c.GetComponent<EdongMulchae>();
+		if (movable == null || !movable.m_Pressed)
 		{
 			return;
 		}
-		this.RemoveSnapDelegate(component);
+		this.RemoveSnapDelegate(movable);
 	}
 
 	/// <summary>
@@ -73,7 +73,6 @@ public class Pool : BaneungMulchae
 	/// </summary>
 	protected virtual void RemoveSnapDelegate(EdongMulchae go)
 	{
-		JungryuckMulchae component = go.GetComponent<JungryuckMulchae>();
 		go.RemoveEvent(ActionType.Up, go.gameObject);
 		go.RemoveEvent(ActionType.Down, go.gameObject);
 	}

@@ -26,10 +26,10 @@ public class RingerGraph : BaneungMulchae
 		{
 			// Spacing is lineLen / pointNum. For example, lineLen 4 and pointNum 8 put points 0.5
 			// apart from 0 to 3.5, so the end at 4 is never reached.
-			Vector3 position = this.rootTrs.position + new Vector3(this.lineLen / (float)this.pointNum * (float)i, 0f, 0f);
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.linePoint, position, Quaternion.identity);
-			gameObject.transform.SetParent(this.rootTrs);
-			this.pointLst.Add(gameObject.transform);
+			Vector3 position = this.rootTrs.position + new Vector3(this.lineLen / this.pointNum * i, 0f, 0f);
+			GameObject point = UnityEngine.Object.Instantiate(this.linePoint, position, Quaternion.identity);
+			point.transform.SetParent(this.rootTrs);
+			this.pointLst.Add(point.transform);
 		}
 	}
 
@@ -40,7 +40,7 @@ public class RingerGraph : BaneungMulchae
 		{
 			// Each point's height follows Perlin noise offset by its index, giving a wave that
 			// scrolls over time. It ranges from roughly 0 to 0.5 above the root.
-			this.pointLst[i].position = new Vector3(this.pointLst[i].position.x, Mathf.PerlinNoise(0f, ((float)i * 0.3f + this.tempTime) * 0.3f) * 0.5f + this.rootTrs.position.y, this.pointLst[i].position.z);
+			this.pointLst[i].position = new Vector3(this.pointLst[i].position.x, Mathf.PerlinNoise(0f, (i * 0.3f + this.tempTime) * 0.3f) * 0.5f + this.rootTrs.position.y, this.pointLst[i].position.z);
 		}
 	}
 

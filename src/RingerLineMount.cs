@@ -11,16 +11,15 @@ public class RingerLineMount : ArmsUpMount
 	public override void ActionStay(Vector3 mousePosition)
 	{
 		base.ActionStay(mousePosition);
-		Ray ray = new Ray(base.transform.position, new Vector3(0f, 0f, -1f));
 		// With zero direction this behaves as an overlap test of radius 1. If several packs are
 		// hit, the last one found wins; with none, no pack is kept.
-		RaycastHit2D[] array = Physics2D.CircleCastAll(base.transform.position, 1f, Vector2.zero, 20f);
+		RaycastHit2D[] hits = Physics2D.CircleCastAll(base.transform.position, 1f, Vector2.zero, 20f);
 		this.curRingerPack = null;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < hits.Length; i++)
 		{
-			if (array[i].collider.transform.GetComponent<RingerPack>() != null)
+			if (hits[i].collider.transform.GetComponent<RingerPack>() != null)
 			{
-				this.curRingerPack = array[i].collider.transform.GetComponent<RingerPack>();
+				this.curRingerPack = hits[i].collider.transform.GetComponent<RingerPack>();
 			}
 		}
 	}

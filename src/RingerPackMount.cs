@@ -13,15 +13,14 @@ public class RingerPackMount : ArmsUpMount
 	public override void ActionStay(Vector3 mousePosition)
 	{
 		base.ActionStay(mousePosition);
-		Ray ray = new Ray(base.transform.position, new Vector3(0f, 0f, -1f));
 		// Overlap of radius 1. The last pack hit is remembered, until a frame away from any pack.
-		RaycastHit2D[] array = Physics2D.CircleCastAll(base.transform.position, 1f, Vector2.zero, 20f);
+		RaycastHit2D[] hits = Physics2D.CircleCastAll(base.transform.position, 1f, Vector2.zero, 20f);
 		this.curRingerPack = null;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < hits.Length; i++)
 		{
-			if (array[i].collider.transform.GetComponent<RingerPack>() != null)
+			if (hits[i].collider.transform.GetComponent<RingerPack>() != null)
 			{
-				this.curRingerPack = array[i].collider.transform.GetComponent<RingerPack>();
+				this.curRingerPack = hits[i].collider.transform.GetComponent<RingerPack>();
 			}
 		}
 	}

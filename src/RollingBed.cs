@@ -57,11 +57,10 @@ public class RollingBed : BwhalsungMulchae
 		// the drop. Gravity is off while over it, so the bed stays where it is held.
 		this.isPossible = false;
 		this.m_UseGravity = true;
-		Ray ray = new Ray(base.transform.position, new Vector3(0f, 0f, -1f));
-		RaycastHit2D[] array = Physics2D.CircleCastAll(base.transform.position, 1f, Vector2.zero, 0f);
-		for (int i = 0; i < array.Length; i++)
+		RaycastHit2D[] hits = Physics2D.CircleCastAll(base.transform.position, 1f, Vector2.zero, 0f);
+		for (int i = 0; i < hits.Length; i++)
 		{
-			if (array[i].collider.transform.name == "EmbulanceArea")
+			if (hits[i].collider.transform.name == "EmbulanceArea")
 			{
 				this.isPossible = true;
 				this.m_UseGravity = false;

@@ -14,8 +14,8 @@ public class Sliding : BaneungMulchae
     /// </summary>
     public void GenerateSlidingHolder()
     {
-        GameObject temp = Instantiate(SlidingPrefab, slidingStartHolder) as GameObject;
-        temp.transform.localPosition = Vector3.zero;
-        temp.GetComponent<SlidingSnapper>().sliding = this;
+        GameObject slidingHolder = Instantiate(SlidingPrefab, slidingStartHolder);
+        slidingHolder.transform.localPosition = Vector3.zero;
+        slidingHolder.GetComponent<SlidingSnapper>().sliding = this;
     }
 }

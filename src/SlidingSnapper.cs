@@ -90,7 +90,6 @@ public class SlidingSnapper : MonoBehaviour
 
     protected virtual void RemoveSnapDelegate(Snapper go)
     {
-        JungryuckMulchae g = go.GetComponent<JungryuckMulchae>();
         go.RemoveEvent(ActionType.Up, this.gameObject);
     }
 

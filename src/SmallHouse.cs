@@ -89,7 +89,6 @@ public class SmallHouse : MonoBehaviour
 
     protected virtual void RemoveSnapDelegate(EdongMulchae go)
     {
-        JungryuckMulchae g = go.GetComponent<JungryuckMulchae>();
         go.RemoveEvent(ActionType.Up, go.gameObject);
         go.RemoveEvent(ActionType.Down, go.gameObject);
     }

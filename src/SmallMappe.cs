@@ -54,14 +54,14 @@ public class SmallMappe : ArmsUpMount
 
     public void Update()
     {
-        Quaternion temp = Quaternion.identity;
+        Quaternion targetRotation = Quaternion.identity;
         if (isStaying)
-            temp = Quaternion.Euler(0, 0, -180f);
+            targetRotation = Quaternion.Euler(0, 0, -180f);
         else
-            temp = Quaternion.Euler(0, 0, 0);
+            targetRotation = Quaternion.Euler(0, 0, 0);
 
         // A Lerp factor of deltaTime * 15 covers about a quarter of the remaining angle per frame
         // at 60 fps, so the flip settles within a fraction of a second.
-        mappeImg.transform.localRotation = Quaternion.Lerp(mappeImg.transform.localRotation, temp, Time.deltaTime * 15f);
+        mappeImg.transform.localRotation = Quaternion.Lerp(mappeImg.transform.localRotation, targetRotation, Time.deltaTime * 15f);
     }
 }

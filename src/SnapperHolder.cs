@@ -111,7 +111,7 @@ public class SnapperHolder : BaneungMulchae
     {
         // A Juingong shown in the GUI keeps its parent; anything else is reparented with ordering
         // and gravity back on. The holder is cleared in every case.
-        JungryuckMulchae g = go.GetComponent<JungryuckMulchae>();
+        JungryuckMulchae gravityObject = go.GetComponent<JungryuckMulchae>();
         go.RemoveEvent(ActionType.Up, this.gameObject);
         go.RemoveEvent(ActionType.Down, this.gameObject);
 
@@ -121,7 +121,7 @@ public class SnapperHolder : BaneungMulchae
             {
                 go.transform.SetParent(JungangJojulja._Instance.CharInitHolder.transform);
                 go.EnableOrder(true);
-                g.EnableGravity(true);
+                gravityObject.EnableGravity(true);
             }
                 
         }
@@ -129,7 +129,7 @@ public class SnapperHolder : BaneungMulchae
         {
             go.transform.SetParent(JungangJojulja._Instance.sceneJojulja.GetCurLevelTransform());
             go.EnableOrder(true);
-            g.EnableGravity(true);
+            gravityObject.EnableGravity(true);
         }
         go.m_Parent = null;
         m_SnapObject = null;
@@ -156,7 +156,7 @@ public class SnapperHolder : BaneungMulchae
         g.transform.SetParent(this.transform);
         // Tweens over 0.2 s to the holder origin plus the combined offsets, nudged 0.05 toward
         // negative z.
-        TweenPosition t = TweenPosition.Begin(g, 0.2f, Vector3.zero + offset + new Vector3(0, 0, -0.05f));
+        TweenPosition.Begin(g, 0.2f, Vector3.zero + offset + new Vector3(0, 0, -0.05f));
         
     }
 
@@ -169,9 +169,9 @@ public class SnapperHolder : BaneungMulchae
     /// </summary>
     bool HasChild(Transform t)
     {
-        foreach (Transform temp in transform)
+        foreach (Transform child in transform)
         {
-            if (temp == t)
+            if (child == t)
                 return true;
         }
 

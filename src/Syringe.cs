@@ -55,7 +55,6 @@ public class Syringe : ArmsUpMount
     {
         base.ActionStay(mousePosition);
 
-        Ray ray = new Ray(transform.position, new Vector3(0f, 0f, -1f));
         // A cast with zero direction works as an overlap test with radius 1.5.
         RaycastHit2D[] hits = Physics2D.CircleCastAll(transform.position, 1.5f, Vector2.zero);
 
@@ -138,9 +137,9 @@ public class Syringe : ArmsUpMount
 
         // The parent is restored only when the 0.4 s tween finishes. Healing and expressions below
         // run while the tween moves.
-        var holder = TweenPosition.Begin(this.gameObject, 0.4f, transform.parent.InverseTransformPoint(pickedPos));
+        var tween = TweenPosition.Begin(this.gameObject, 0.4f, transform.parent.InverseTransformPoint(pickedPos));
 
-        EventDelegate.Set(holder.onFinished, () =>
+        EventDelegate.Set(tween.onFinished, () =>
         {
             transform.parent = pickedParent;
         });

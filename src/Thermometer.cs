@@ -53,7 +53,6 @@ public class Thermometer : ArmsUpMount
     {
         base.ActionStay(mousePosition);
 
-        Ray ray = new Ray(transform.position, new Vector3(0f, 0f, -1f));
         // A cast with zero direction works as an overlap test with radius 2.
         RaycastHit2D[] hits = Physics2D.CircleCastAll(transform.position, 2f, Vector2.zero);
 
@@ -130,11 +129,11 @@ public class Thermometer : ArmsUpMount
 
         // The readout is parented to the targeted character, so this step needs
         // curPossibleCharacter to be set.
-        var theromometerUI = Instantiate(thermometerUIObject);
-        theromometerUI.transform.parent = this.curPossibleCharacter.transform;
-        theromometerUI.transform.localPosition = new Vector3(0.017f, 0.025f, 0);
-        theromometerUI.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
-        theromometerUI.transform.localScale = new Vector3(0.005f, 0.005f, 0.005f);
+        var thermometerUI = Instantiate(thermometerUIObject);
+        thermometerUI.transform.parent = this.curPossibleCharacter.transform;
+        thermometerUI.transform.localPosition = new Vector3(0.017f, 0.025f, 0);
+        thermometerUI.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+        thermometerUI.transform.localScale = new Vector3(0.005f, 0.005f, 0.005f);
 
         float animTimeLen = this.transform.GetChild(0).GetChild(0).GetComponent<Animation>().GetClip("syringeAnim").length;
 
@@ -149,8 +148,8 @@ public class Thermometer : ArmsUpMount
 
             // Float ToString follows the current culture, so the decimal separator can differ
             // between devices.
-            theromometerUI.transform.GetChild(1).GetComponent<TextMesh>().text = remappedTemper.ToString() + "ºC";
-            theromometerUI.transform.GetChild(0).transform.localScale = new Vector3(1, upImgLen, 1);
+            thermometerUI.transform.GetChild(1).GetComponent<TextMesh>().text = remappedTemper.ToString() + "ºC";
+            thermometerUI.transform.GetChild(0).transform.localScale = new Vector3(1, upImgLen, 1);
             // Each wait is 1/40 of the clip, so the fill spans about the clip's second half.
             yield return new WaitForSeconds(animTimeLen / 2f / 20f);
         }
@@ -159,11 +158,11 @@ public class Thermometer : ArmsUpMount
         // returns.
         yield return new WaitForSeconds(1f);
 
-        Destroy(theromometerUI);
+        Destroy(thermometerUI);
 
-        var holder = TweenPosition.Begin(this.gameObject, 0.4f, transform.parent.InverseTransformPoint(pickedPos));
+        var tween = TweenPosition.Begin(this.gameObject, 0.4f, transform.parent.InverseTransformPoint(pickedPos));
 
-        EventDelegate.Set(holder.onFinished, () =>
+        EventDelegate.Set(tween.onFinished, () =>
         {
             // The parent is restored only when the 0.4 s return tween finishes.
             transform.parent = pickedParent;

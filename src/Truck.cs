@@ -6,7 +6,7 @@ public class Truck : BaneungMulchae {
 
     Animation anim;
 
-    bool isAnimIng = false;
+    bool isAnimating = false;
 
     protected override void Start()
     {
@@ -20,7 +20,7 @@ public class Truck : BaneungMulchae {
         base.ActionDown(mousePosition);
 
         // Replays are blocked until the clip ends, but the start sound plays on every tap.
-        if (!isAnimIng)
+        if (!isAnimating)
         {
             StartCoroutine(TruckAnimCo());
         }
@@ -33,9 +33,9 @@ public class Truck : BaneungMulchae {
     {
         anim.Play("TruckAnim");
         // Set in the same frame as Play, before the first wait, so a second tap cannot restart it.
-        isAnimIng = true;
+        isAnimating = true;
         yield return new WaitForSeconds(anim.GetClip("TruckAnim").length);
-        isAnimIng = false;
+        isAnimating = false;
         yield return null;
     }
 }

@@ -2,11 +2,6 @@ using UnityEngine;
 
 public class TubeToy : ArmsUpMount {
 
-    public TubeToy()
-    {
-
-    }
-
     /// <summary>
     /// When the drop ends on something in the blockToy layer, this toy is stacked onto the first
     /// free tube toy under it. A toy already parented to another tube toy stays where it is.
