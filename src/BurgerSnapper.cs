@@ -16,11 +16,11 @@ public class BurgerSnapper : BaneungMulchae {
         base.ActionUp(mousePosition);
         // On release, the piece attaches to the first BurgerHolder found within radius 0.5. The
         // break after attaching stops it joining more than one holder.
-        Collider2D[] collider2Darray = Physics2D.OverlapCircleAll(base.transform.position, 0.5f);
-        for (int num = 0; num < collider2Darray.Length; num++) {
-            if ((collider2Darray != null) && (collider2Darray[num].GetComponent<BurgerHolder>() != null)) {
+        Collider2D[] colliders = Physics2D.OverlapCircleAll(base.transform.position, 0.5f);
+        for (int index = 0; index < colliders.Length; index++) {
+            if ((colliders != null) && (colliders[index].GetComponent<BurgerHolder>() != null)) {
                 float y = 0f;
-                Transform holder = collider2Darray[num].transform;
+                Transform holder = colliders[index].transform;
 
                 // The first attachment swaps the holder's plain sprite for its spriteImg layer.
                 if (!holder.transform.Find("spriteImg").gameObject.activeSelf) {
@@ -51,7 +51,7 @@ public class BurgerSnapper : BaneungMulchae {
                     transform.localScale    = Vector3.one*0.8333f;
                     // z grows with (childNum+1)*0.05. The duration of 0 places the piece
                     // immediately at y plus the ObjectBottom width.
-                    TweenPosition tweenPosition = TweenPosition.Begin(transform.gameObject, 0f, Vector3.zero + new Vector3(0f, y + GetComponent<ObjectBottom>().m_Width, (childNum+1) * 0.05f));
+                    TweenPosition.Begin(transform.gameObject, 0f, Vector3.zero + new Vector3(0f, y + GetComponent<ObjectBottom>().m_Width, (childNum+1) * 0.05f));
                     // Top layer "A" is pushed to the new top of the stack at twice the piece's z
                     // step.
                     holder.transform.Find("spriteImg").Find("A").localPosition = new Vector3(0f, y + GetComponent<ObjectBottom>().m_Width, (childNum+1) * 0.1f);
@@ -76,7 +76,7 @@ public class BurgerSnapper : BaneungMulchae {
 
                     transform.localPosition = new Vector3(0f, y, 0f);
                     transform.localScale    = Vector3.one*0.8333f;
-                    TweenPosition tweenPosition = TweenPosition.Begin(transform.gameObject, 0f, Vector3.zero + new Vector3(0f, y + GetComponent<ObjectBottom>().m_Width, (childNum) * -0.05f));
+                    TweenPosition.Begin(transform.gameObject, 0f, Vector3.zero + new Vector3(0f, y + GetComponent<ObjectBottom>().m_Width, (childNum) * -0.05f));
                     // The top bun "A" sits 0.25 above the newest piece and one z step further
                     // forward than it.
                     holder.transform.Find("spriteImg").Find("A").localPosition = new Vector3(0f, y + GetComponent<ObjectBottom>().m_Width + 0.25f, (childNum + 1) * -0.05f);

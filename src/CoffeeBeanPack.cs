@@ -16,20 +16,20 @@ public class CoffeeBeanPack : ArmsUpMount
     public override void ActionStay(Vector3 mousePosition)
     {
         base.ActionStay(mousePosition);
-        var collider = Physics2D.OverlapCircleAll(transform.position, 0.25f);
+        var colliders = Physics2D.OverlapCircleAll(transform.position, 0.25f);
         // Cleared every frame so Update eases the pack back upright as soon as no machine is in
         // range.
         isStaying = false;
-        for (int i = 0; i < collider.Length; i++)
+        for (int i = 0; i < colliders.Length; i++)
         {
-            if (collider != null)
+            if (colliders != null)
             {
-                if (collider[i].GetComponent<CoffeeMachine>() != null)
+                if (colliders[i].GetComponent<CoffeeMachine>() != null)
                 {
-                    if (!collider[i].GetComponent<CoffeeMachine>().isFilled)
+                    if (!colliders[i].GetComponent<CoffeeMachine>().isFilled)
                     {
-                        JungangJojulja._Instance.m_Particles.CreateParticle(ParticleJongryu.ClothesWear, collider[i].GetComponent<CoffeeMachine>().particleEmitPos.position, 2);
-                        collider[i].GetComponent<CoffeeMachine>().FillWondu();
+                        JungangJojulja._Instance.m_Particles.CreateParticle(ParticleJongryu.ClothesWear, colliders[i].GetComponent<CoffeeMachine>().particleEmitPos.position, 2);
+                        colliders[i].GetComponent<CoffeeMachine>().FillWondu();
                     }
                     isStaying = true;
                     // Tilts toward 40 degrees on Z, a pouring pose, only while over a machine.

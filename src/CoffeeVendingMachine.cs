@@ -21,15 +21,15 @@ public class CoffeeVendingMachine : BaneungMulchae
     IEnumerator EmitObjCo(GameObject emObj)
     {
         JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.WaterpurifrierBeep);
-        GameObject obj = Instantiate(emObj, holder) as GameObject;
-        obj.transform.localPosition = Vector3.zero;
-        obj.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
-        TweenPosition.Begin(obj, 0.3f, new Vector3(0, -0.6f, 0));
+        GameObject cup = Instantiate(emObj, holder);
+        cup.transform.localPosition = Vector3.zero;
+        cup.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
+        TweenPosition.Begin(cup, 0.3f, new Vector3(0, -0.6f, 0));
         yield return new WaitForSeconds(0.5f);
         JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.CoffeeMachine);
         for (int i = 0; i < 7; i++)
         {
-            obj.GetComponent<VendingCoffeCup>().FillUp();
+            cup.GetComponent<VendingCoffeCup>().FillUp();
             yield return new WaitForSeconds(0.1f);
         }
 

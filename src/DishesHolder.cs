@@ -11,12 +11,12 @@ public class DishesHolder : SnapperHolder
     public override void ActionUp(Vector3 mousePosition)
     {
         base.ActionUp(mousePosition);
-        RaycastHit2D[] raycastHit2D = Physics2D.BoxCastAll(transform.position, Vector2.one, 0, new Vector2(0, 0));
-        for (int i = 0; i < raycastHit2D.Length; i++)
+        RaycastHit2D[] hits = Physics2D.BoxCastAll(transform.position, Vector2.one, 0, new Vector2(0, 0));
+        for (int i = 0; i < hits.Length; i++)
         {
-            if (raycastHit2D != null && raycastHit2D[i].collider.GetComponent<DishingMachine>() != null)
+            if (hits != null && hits[i].collider.GetComponent<DishingMachine>() != null)
             {
-                raycastHit2D[i].collider.GetComponent<DishingMachine>().Dishing(this.gameObject);
+                hits[i].collider.GetComponent<DishingMachine>().Dishing(this.gameObject);
             }
         }
     }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class DishesSnapper : BaneungMulchae
 {
     private bool isOnDishes = false;
-    private Transform tgTrs;
+    private Transform targetPlate;
     /// <summary>
     /// While dragged within 0.3 of an unlocked plate, registers a release action that puts the food
     /// on it; leaving every plate removes that action.
@@ -12,20 +12,20 @@ public class DishesSnapper : BaneungMulchae
     {
         base.ActionStay(mousePosition);
         Ray TPRay = new Ray(transform.position, new Vector3(0, 0, -1));
-        var collider = Physics2D.CircleCastAll(transform.position, 0.3f, Vector2.zero, 0);
-        int cNum = 0;
-        for (int i = 0; i < collider.Length; i++)
+        var hits = Physics2D.CircleCastAll(transform.position, 0.3f, Vector2.zero, 0);
+        int plateCount = 0;
+        for (int i = 0; i < hits.Length; i++)
         {
-            if (collider[i].transform.GetComponent<DishesHolder>() != null)
+            if (hits[i].transform.GetComponent<DishesHolder>() != null)
             {
                 // A locked plate in range ends the whole check, leaving any earlier registration
                 // in place.
-                if (!collider[i].transform.GetComponent<DishesHolder>().isUnlocked)
+                if (!hits[i].transform.GetComponent<DishesHolder>().isUnlocked)
                 {
                     return;
                 }
-                cNum++;
-                tgTrs = collider[i].transform;
+                plateCount++;
+                targetPlate = hits[i].transform;
                 isOnDishes = true;
                 var mount = transform.GetComponent<ArmsUpMount>();
                 AddEvent(ActionType.Up, gameObject, () =>
@@ -34,12 +34,11 @@ public class DishesSnapper : BaneungMulchae
                     RemoveAllEvents();
                     mount.m_UseGravity = false;
                     mount.m_CanDrag = false;
-                    transform.parent = tgTrs.transform.Find("foods");
+                    transform.parent = targetPlate.transform.Find("foods");
                     // The food is already reparented, so the count includes it: the first food
                     // gets 0.2 lower Z than the plate, each later one 0.1 more.
-                    float offset = ((tgTrs.transform.Find("foods").childCount + 1) * 0.1f);
-                    Vector3 v = new Vector3(transform.position.x, transform.position.y, tgTrs.GetComponent<DishesHolder>().transform.position.z - offset);
-                    transform.position = v;
+                    float offset = ((targetPlate.transform.Find("foods").childCount + 1) * 0.1f);
+                    transform.position = new Vector3(transform.position.x, transform.position.y, targetPlate.GetComponent<DishesHolder>().transform.position.z - offset);
                     // Mount and collider are turned off so the food stays on the plate and can't
                     // be picked again.
                     mount.enabled = false;
@@ -48,11 +47,11 @@ public class DishesSnapper : BaneungMulchae
                 , 1);
             }
         }
-        if (cNum == 0)
+        if (plateCount == 0)
         {
             RemoveEvent(ActionType.Up, gameObject);
             isOnDishes = false;
-            tgTrs = null;
+            targetPlate = null;
             transform.GetComponent<ArmsUpMount>().m_UseGravity = true;
         }
     }

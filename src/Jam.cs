@@ -8,10 +8,6 @@ using UnityEngine;
 /// </summary>
 public class Jam : ArmsUpMount
 {
-	public Jam()
-	{
-	}
-
 	public override void ActionDown(Vector3 mousePosition)
 	{
 		base.ActionDown(mousePosition);
@@ -27,11 +23,11 @@ public class Jam : ArmsUpMount
 			// object so it moves with it.
 			if (groundObject.layer == 22)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.toastJam);
-				gameObject.transform.position = base.transform.position + new Vector3(0f, -0.2f, 0f);
-				gameObject.transform.localScale = Vector3.one * 0.74f;
-				gameObject.transform.SetParent(groundObject.transform, true);
-				gameObject.GetComponent<SpriteRenderer>().sprite = this.spriteLst[global::UnityEngine.Random.Range(0, this.spriteLst.Count)];
+				GameObject jamBlob = UnityEngine.Object.Instantiate<GameObject>(this.toastJam);
+				jamBlob.transform.position = base.transform.position + new Vector3(0f, -0.2f, 0f);
+				jamBlob.transform.localScale = Vector3.one * 0.74f;
+				jamBlob.transform.SetParent(groundObject.transform, true);
+				jamBlob.GetComponent<SpriteRenderer>().sprite = this.spriteLst[global::UnityEngine.Random.Range(0, this.spriteLst.Count)];
 			}
 		}
 	}
@@ -41,18 +37,18 @@ public class Jam : ArmsUpMount
 		base.ActionStay(mousePosition);
 		Vector2 direction = Vector3.back;
 		int layerMask = 1 << LayerMask.NameToLayer("tool");
-		foreach (RaycastHit2D raycastHit2D in Physics2D.RaycastAll(base.transform.position, direction, 5f, layerMask))
+		foreach (RaycastHit2D hit in Physics2D.RaycastAll(base.transform.position, direction, 5f, layerMask))
 		{
 			// A toast with no children has no jam yet, so each slice gets jam only once, on the
 			// first frame the jar passes over it.
-			if (raycastHit2D.collider.GetComponent<Toast>() != null && raycastHit2D.collider.transform.childCount == 0)
+			if (hit.collider.GetComponent<Toast>() != null && hit.collider.transform.childCount == 0)
 			{
-				JungangJojulja._Instance.m_Particles.CreateParticle(ParticleJongryu.ClothesWear, raycastHit2D.collider.transform.position + new Vector3(0f, 0f, -0.2f), 2f);
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.toastJam);
-				gameObject.transform.parent = raycastHit2D.collider.transform;
-				gameObject.transform.localPosition = Vector3.zero + new Vector3(0f, 0f, -0.1f);
-				gameObject.transform.localScale = Vector3.one * 0.74f;
-				gameObject.GetComponent<SpriteRenderer>().sprite = this.toastJamSprite;
+				JungangJojulja._Instance.m_Particles.CreateParticle(ParticleJongryu.ClothesWear, hit.collider.transform.position + new Vector3(0f, 0f, -0.2f), 2f);
+				GameObject jamBlob = UnityEngine.Object.Instantiate<GameObject>(this.toastJam);
+				jamBlob.transform.parent = hit.collider.transform;
+				jamBlob.transform.localPosition = Vector3.zero + new Vector3(0f, 0f, -0.1f);
+				jamBlob.transform.localScale = Vector3.one * 0.74f;
+				jamBlob.GetComponent<SpriteRenderer>().sprite = this.toastJamSprite;
 			}
 		}
 	}

@@ -32,8 +32,6 @@ public class JuiceCup : BaneungMulchae
 	public override void ActionUp(Vector3 mousePosition)
 	{
 		base.ActionUp(mousePosition);
-		Ray ray = new Ray(base.transform.position, new Vector3(0f, 0f, 1f));
-		RaycastHit2D rayIntersection = Physics2D.GetRayIntersection(ray, 1000f);
 	}
 
 	public void DoFillUpCo()

@@ -33,7 +33,7 @@ public class ObjectInstanceCreator : BaneungMulchae {
 	protected virtual void CreateInstance()
 	{
 		// The copy also carries m_Dublicated false, so it can spawn the next copy when grabbed.
-		GameObject go = (GameObject)Instantiate(this.gameObject, transform.position, transform.rotation);
+		GameObject go = Instantiate(this.gameObject, transform.position, transform.rotation);
 		go.name = this.gameObject.name;
 		go.transform.SetParent(this.gameObject.transform.parent);
 		go.transform.localScale = this.gameObject.transform.localScale;

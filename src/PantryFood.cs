@@ -18,7 +18,6 @@ public class PantryFood : BaneungMulchae {
 		GetComponent<ArmsUpMount>().m_UseGravity = true;
 		GetComponent<ArmsUpMount>().m_CanOrder = true;
 
-		Ray ray = new Ray(transform.position, new Vector3(0,0,-1));
 		// Circle of radius 1 at the food's position, with zero distance, so only overlapping
 		// colliders are found.
 		RaycastHit2D[] rhit = Physics2D.CircleCastAll(transform.position, 1.0f, Vector2.zero, 0);
@@ -43,12 +42,12 @@ public class PantryFood : BaneungMulchae {
 	{
 		if(targetCollider != null)
 		{
-			MicroWave oc = targetCollider.transform.GetComponent<MicroWave>();
-			if(oc.microWaveDoor.isOpen == true)
+			MicroWave microWave = targetCollider.transform.GetComponent<MicroWave>();
+			if(microWave.microWaveDoor.isOpen == true)
 			{
 				if(isInMicroWave)
 				{
-					transform.parent = oc.holder;
+					transform.parent = microWave.holder;
 					// Snaps onto the holder's line, keeping only the horizontal offset.
 					transform.localPosition = new Vector3(transform.localPosition.x, 0, 0);
 				}

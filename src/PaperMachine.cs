@@ -26,13 +26,13 @@ public class PaperMachine : BaneungMulchae {
 	public void EmitPaper()
 	{
 		StartCoroutine(lightAnimCo());
-		GameObject des = Instantiate(napkainObj, holder) as GameObject;
-		des.transform.localPosition = Vector3.zero;
+		GameObject paper = Instantiate(napkainObj, holder);
+		paper.transform.localPosition = Vector3.zero;
 		// Fixed scale for the printed paper, independent of the prefab's own scale.
-		des.transform.localScale = new Vector3(1.0255f,0.9323f,0.9323f);
+		paper.transform.localScale = new Vector3(1.0255f,0.9323f,0.9323f);
 		JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.Printer);
 		// The 5 s slide matches the 5 s light animation below.
-		TweenPosition.Begin(des, 5.0f, new Vector3(0, -0.71f, 0));
+		TweenPosition.Begin(paper, 5.0f, new Vector3(0, -0.71f, 0));
 	}
 
 	IEnumerator lightAnimCo()

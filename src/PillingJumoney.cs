@@ -17,11 +17,11 @@ public class PillingJumoney : BaneungMulchae
 		base.ActionUp(mousePosition);
 		// Needs a child named "point". Every PillingDessert within 0.25 units of it gets the
 		// topping, and each hit plays its own sound and particle.
-		Collider2D[] array = Physics2D.OverlapCircleAll(base.transform.Find("point").position, 0.25f);
+		Collider2D[] hits = Physics2D.OverlapCircleAll(base.transform.Find("point").position, 0.25f);
 		this.isStaying = false;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < hits.Length; i++)
 		{
-			if (array != null && array[i].GetComponent<PillingDessert>() != null)
+			if (hits != null && hits[i].GetComponent<PillingDessert>() != null)
 			{
 				JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.Bang);
 				JungangJojulja._Instance.m_Particles.CreateParticle(ParticleJongryu.ClothesWear, base.transform.Find("point").position + new Vector3(0f, 0f, -0.5f), 2f);
@@ -29,11 +29,11 @@ public class PillingJumoney : BaneungMulchae
 				// flag says.
 				if (this.orange)
 				{
-					array[i].GetComponent<PillingDessert>().PillingOrange();
+					hits[i].GetComponent<PillingDessert>().PillingOrange();
 				}
 				else
 				{
-					array[i].GetComponent<PillingDessert>().PillingStrawBerry();
+					hits[i].GetComponent<PillingDessert>().PillingStrawBerry();
 				}
 			}
 		}

@@ -51,13 +51,13 @@ public class RestaurantFoodGenerator : BaneungMulchae
 		}
 		// The clone stays at the original slot position, hidden and not draggable, to serve as the
 		// next generator.
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(base.gameObject, base.gameObject.transform.position, base.gameObject.transform.rotation);
-		gameObject.name = base.gameObject.name;
-		gameObject.transform.SetParent(base.gameObject.transform.parent);
-		gameObject.transform.localScale = base.gameObject.transform.localScale;
-		gameObject.transform.localPosition = this.initPos;
-		gameObject.transform.GetComponent<SpriteRenderer>().enabled = false;
-		gameObject.GetComponent<JungryuckMulchae>().m_IsDraggable = false;
+		GameObject copy = UnityEngine.Object.Instantiate(base.gameObject, base.gameObject.transform.position, base.gameObject.transform.rotation);
+		copy.name = base.gameObject.name;
+		copy.transform.SetParent(base.gameObject.transform.parent);
+		copy.transform.localScale = base.gameObject.transform.localScale;
+		copy.transform.localPosition = this.initPos;
+		copy.transform.GetComponent<SpriteRenderer>().enabled = false;
+		copy.GetComponent<JungryuckMulchae>().m_IsDraggable = false;
 		if (this.isIceCofffee)
 		{
 			base.GetComponent<SpriteRenderer>().enabled = true;

@@ -44,7 +44,7 @@ public class VendingMachine : BaneungMulchae {
 
         JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.VendingDrop);
         // The item spawns at the holder with a scale of 1.3 and slides 0.6 down in local space.
-        GameObject emitObj = Instantiate(emObj, holder) as GameObject;
+        GameObject emitObj = Instantiate(emObj, holder);
         emitObj.transform.localPosition = Vector3.zero;
         emitObj.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
 

@@ -13,10 +13,10 @@ public class WallNapkain : BaneungMulchae {
     public void EmitNapkain()
     {
         // Each call spawns a new napkin under the holder, and it slides 0.18 down.
-        GameObject napkainObj_ = Instantiate(napkainObj, holder) as GameObject;
-        napkainObj_.transform.localPosition = Vector3.zero;
-        napkainObj_.transform.localScale = new Vector3(1,0.9f,0.9f);
+        GameObject napkin = Instantiate(napkainObj, holder);
+        napkin.transform.localPosition = Vector3.zero;
+        napkin.transform.localScale = new Vector3(1,0.9f,0.9f);
 
-        TweenPosition.Begin(napkainObj_, 0.3f, new Vector3(0, -0.18f, 0));
+        TweenPosition.Begin(napkin, 0.3f, new Vector3(0, -0.18f, 0));
     }
 }

@@ -29,12 +29,12 @@ public class Waterpurifrier : MonoBehaviour {
 
     public void EmitCup()
     {
-        GameObject cupObj_ = Instantiate(cupObj, cupHolder) as GameObject;
-        cupObj_.transform.localPosition = Vector3.zero;
+        GameObject cup = Instantiate(cupObj, cupHolder);
+        cup.transform.localPosition = Vector3.zero;
         // The spawned cup is scaled to 1.242205 and slides 0.5 down from the holder.
-        cupObj_.transform.localScale = new Vector3(1.242205f, 1.242205f, 1.242205f);
+        cup.transform.localScale = new Vector3(1.242205f, 1.242205f, 1.242205f);
 
-        TweenPosition.Begin(cupObj_, 0.3f, new Vector3(0, -0.5f, 0));
+        TweenPosition.Begin(cup, 0.3f, new Vector3(0, -0.5f, 0));
     }
 
     public void DoUseWaterCo()
