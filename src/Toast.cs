@@ -6,7 +6,6 @@ public class Toast : ArmsUpMount
 
     public override void ActionUp(Vector3 mousePosition)
     {
-        Ray ray = new Ray( transform.position, new Vector3(0, 0, -1) );
         // Runs before base.ActionUp. A collider named ToastMachine must carry a Toaster, or
         // GetComponent returns null and the call throws.
         RaycastHit2D[] hits = Physics2D.CircleCastAll(transform.position, 0.5f, Vector2.zero);
